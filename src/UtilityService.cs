@@ -1,0 +1,12 @@
+using Canteen.Droid.ExecuteModel;
+
+namespace Canteen.Droid
+{
+    public class UtilityService : Service
+    {
+        public void RegTerminal(RegTerminalInfo.Request request)
+        {
+            this.Execute("RegTerminal", request, null);
+        }
+    }
+}
