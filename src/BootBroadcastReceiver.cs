@@ -9,6 +9,8 @@ namespace Canteen.Droid {
     /// <summary>
     /// Starts NotificationService when the device has finished booting.
     /// </summary>
+    [BroadcastReceiver]
+    [IntentFilter(new[] { "android.intent.action.BOOT_COMPLETED" })]
     public class BootBroadcastReceiver : BroadcastReceiver {
         public override void OnReceive(Context context, Intent intent) {
             // Other broadcasts delivered to this receiver are ignored.

@@ -9,7 +9,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using FortySevenDeg.SwipeListViewLib;
 using Newtonsoft.Json;
 using Com.Nostra13.Universalimageloader.Core;
 using Android.Support.V4.Widget;

@@ -90,7 +90,7 @@ namespace Canteen.Droid {
         /// Decodes the file and rotates it upright according to its EXIF orientation tag; missing
         /// or other values mean no rotation.
         /// </summary>
-        public static Bitmap Rotate(string path, BitmapFactory.Options options = null) {
+        public static Bitmap Rotate(this string path, BitmapFactory.Options options = null) {
             var exif = new ExifInterface(path);
             int orientation = exif.GetAttributeInt(ExifInterface.TagOrientation, 0);
 

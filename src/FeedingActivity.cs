@@ -12,11 +12,8 @@ using Android.Graphics.Drawables;
 using Android.Graphics;
 using Android.Util;
 using Newtonsoft.Json;
-using Android.Text.Method;
-using Canteen.Web;
 using Android.Support.V4.Widget;
 using Com.Nostra13.Universalimageloader.Core;
-using Com.Nostra13.Universalimageloader.Cache.Memory;
 using Com.Nostra13.Universalimageloader.Core.Display;
 using Com.Nostra13.Universalimageloader.Core.Listener;
 

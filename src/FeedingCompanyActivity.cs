@@ -7,6 +7,7 @@ using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using Android.Text;
 using Newtonsoft.Json;
 using System.Threading.Tasks;
 using System.IO;
@@ -36,9 +37,9 @@ namespace Canteen.Droid
 
             private Context conainer;
 
-            private Com.Nostra13.Universalimageloader.Core.DisplayImageOptions options;
+            private global::Com.Nostra13.Universalimageloader.Core.DisplayImageOptions options;
 
-            private Com.Nostra13.Universalimageloader.Core.Listener.IImageLoadingListener animateFirstListener = new MyImageLoadingListener();
+            private global::Com.Nostra13.Universalimageloader.Core.Listener.IImageLoadingListener animateFirstListener = new MyImageLoadingListener();
             
             public CookbookBinding(global::Android.App.Activity context, global::Android.Views.View view)
                 : base(context, view)

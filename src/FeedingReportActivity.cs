@@ -12,15 +12,11 @@ namespace Canteen.Droid
 	using Android.Runtime;
 	using Android.Util;
 	using Android.Views;
-	using Android.Views.InputMethods;
 	using Android.Widget;
 
-	using Com.Nostra13.Universalimageloader.Cache.Disc.Naming;
-	using Com.Nostra13.Universalimageloader.Cache.Memory.Impl;
-	using Com.Nostra13.Universalimageloader.Core;
-	using Com.Nostra13.Universalimageloader.Core.Assist;
-	using Com.Nostra13.Universalimageloader.Core.Display;
-	using Com.Nostra13.Universalimageloader.Core.Listener;
+	using global::Com.Nostra13.Universalimageloader.Core;
+	using global::Com.Nostra13.Universalimageloader.Core.Display;
+	using global::Com.Nostra13.Universalimageloader.Core.Listener;
 
     using Java.Net;
     using Java.Util;

@@ -15,6 +15,8 @@ namespace Canteen.Droid
     /// </summary>
     public abstract class FrameFragment : Fragment
     {
+        protected const int ActivityClosedResult = (int)Result.Ok;
+
         private TextView txtCaption;
 
         private View btnLeft;

@@ -317,15 +317,6 @@ namespace Canteen.Droid
     {
         public class Request : RequestModel
         {
-            /// <summary>
-            /// These members hide the ones inherited from RequestModel without the new keyword. A
-            /// new instance starts with them unset, and only the base copies get the constructor
-            /// values.
-            /// </summary>
-            public string RequestCode { get; set; }
-            public string TerminalImei { get; set; }
-            public int UserId { get; set; }
-            public string UserSession { get; set; }
             public ClaimInfo Claim { get; set; }
         }
         public class Response

@@ -8,13 +8,10 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Canteen.Model;
 using Newtonsoft.Json;
-using SwipeListView;
 using Com.Nostra13.Universalimageloader.Core;
 using Com.Nostra13.Universalimageloader.Core.Listener;
 using Android.Support.V4.Widget;
-using Canteen.Service.Vain;
 
 namespace Canteen.Droid
 {

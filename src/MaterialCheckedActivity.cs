@@ -7,12 +7,9 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using SwipeListView;
-using Canteen.Model;
 using Com.Nostra13.Universalimageloader.Core;
 using Com.Nostra13.Universalimageloader.Core.Listener;
 using Android.Support.V4.Widget;
-using Canteen.Service.Vain;
 using Newtonsoft.Json;
 
 namespace Canteen.Droid

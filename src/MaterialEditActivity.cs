@@ -385,7 +385,7 @@ namespace Canteen.Droid
                         if (outputUri == null)
                         {
                             outputUri = Android.Net.Uri.FromFile(new IO.File(
-                                System.IO.Path.Combine(Setting.GetImageFolder(), string.Format("MyPhoto_{0}.jpg", System.Guid.NewGuid())))
+                                System.IO.Path.Combine(Setting.GetImageFolder().Path, string.Format("MyPhoto_{0}.jpg", System.Guid.NewGuid())))
                             );
                         }
                         // Camera is request code 1 and gallery is 2; both take the same path in

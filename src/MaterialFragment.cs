@@ -12,7 +12,6 @@ using Android.Graphics;
 using Android.Content;
 using Android.Graphics.Drawables;
 using Newtonsoft.Json;
-using Org.Json;
 using FortySevenDeg.SwipeListView;
 using Android.Preferences;
 using Com.Nostra13.Universalimageloader.Core;
@@ -321,7 +320,7 @@ namespace Canteen.Droid
                 // The price is shown with two decimals followed by the per-kilo unit text, e.g.
                 // 12.5 gives "12.50元公斤".
                 holder.txtPrice.Text = string.Format("{0}元公斤", entity.MaterialDefaultPrice.ToString("F2"));
-                Com.Nostra13.Universalimageloader.Core.ImageLoader.Instance.DisplayImage(entity.MaterialImgThumUrl,
+                global::Com.Nostra13.Universalimageloader.Core.ImageLoader.Instance.DisplayImage(entity.MaterialImgThumUrl,
                     holder.txtImage, options, animateFirstListener);
                 return convertView;
             }

@@ -1,5 +1,4 @@
 using System;
-using Canteen.Droid.ExecuteModel;
 
 namespace Canteen.Droid
 {

@@ -12,7 +12,7 @@ namespace Canteen.Droid
 	/// one.
 	/// </summary>
 	[Service]
-	public class NotificationService : Service
+	public class NotificationService : Android.App.Service
 	{
 		////////////////////////////////////////////////////////////////////////////////////////////////
 		static public readonly int ID = 100000;

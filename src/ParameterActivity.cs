@@ -6,7 +6,6 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Java.Util.Regex;
 using Newtonsoft.Json;
 
 namespace Canteen.Droid {

@@ -60,6 +60,7 @@ namespace Canteen.Droid
             this.FirstLoad = this.Intent.GetStringExtra ("FirstLoad") ?? "0";
             this.Caption = "个人信息";
             this.txtAvatar = FindViewById<ImageView> (Resource.Id.Avatar);
+            this.txtAvatar.Click += AvatarClick;
             this.txtName = FindViewById<EditText> (Resource.Id.Name);
             this.txtGender = FindViewById<TextView> (Resource.Id.Gender);
             this.txtTel = FindViewById<EditText> (Resource.Id.Tel);
@@ -254,6 +255,11 @@ namespace Canteen.Droid
             image.ImageName = System.IO.Path.GetFileName (Setting.User.UserImgUrl);
             image.ImageUrl = Setting.User.UserImgUrl;
             image.ImageThumUrl = Setting.User.UserImgThumUrl;            
+            if (this.uri != null) {
+                image.UploadMethod = "Base64";
+                image.ImageName = string.Format ("{0}.jpg", Guid.NewGuid ());
+                image.ImageData = Convert.ToBase64String (System.IO.File.ReadAllBytes (this.uri.ToPath ()));
+            }
             this.Loading.Show();            
             userService.UpdateProfile (new UpdateProfileInfo.Request () { 
                 OrganizationId = Setting.User.OrganizationId,
@@ -262,6 +268,7 @@ namespace Canteen.Droid
                 UserTel = txtTel.Text,
                 UserMobile = txtMobile.Text,
                 UserEmail = txtEmail.Text,
+                UserImg = image,
             }, SaveCompleted);
 		}
 

@@ -42,8 +42,11 @@ namespace Canteen.Droid
 			Caption = "学校信息";
 
 			var layoutArea1 = FindViewById(Resource.Id.layoutArea1);
+			layoutArea1.Click += Area1Click;
 			var layoutArea2 = FindViewById(Resource.Id.layoutArea2);
+			layoutArea2.Click += Area2Click;
 			var layoutArea3 = FindViewById(Resource.Id.layoutArea3);
+			layoutArea3.Click += Area3Click;
 			var layoutType = FindViewById(Resource.Id.layoutType);
 			layoutType.Click += TypeClick;
 			var layoutMode = FindViewById(Resource.Id.layoutMode);

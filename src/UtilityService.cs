@@ -1,4 +1,3 @@
-using Canteen.Droid.ExecuteModel;
 
 namespace Canteen.Droid
 {

@@ -102,6 +102,9 @@ namespace Canteen.Droid.Com.Valralin.Canteen
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.33440")]
+    public delegate void ExecuteCompletedEventHandler(object sender, ExecuteCompletedEventArgs e);
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.33440")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public class ExecuteCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs

@@ -1,0 +1,6 @@
+[
+{"ParamCode":"110000","ParamName":"北京市","Items":[{"ParamCode":"110100","ParamName":"市辖区","Items":[{"ParamCode":"110101","ParamName":"东城区"},{"ParamCode":"110102","ParamName":"西城区"},{"ParamCode":"110105","ParamName":"朝阳区"},{"ParamCode":"110108","ParamName":"海淀区"}]}]},
+{"ParamCode":"310000","ParamName":"上海市","Items":[{"ParamCode":"310100","ParamName":"市辖区","Items":[{"ParamCode":"310101","ParamName":"黄浦区"},{"ParamCode":"310104","ParamName":"徐汇区"},{"ParamCode":"310115","ParamName":"浦东新区"}]}]},
+{"ParamCode":"320000","ParamName":"江苏省","Items":[{"ParamCode":"320100","ParamName":"南京市","Items":[{"ParamCode":"320102","ParamName":"玄武区"},{"ParamCode":"320104","ParamName":"秦淮区"},{"ParamCode":"320106","ParamName":"鼓楼区"}]},{"ParamCode":"320500","ParamName":"苏州市","Items":[{"ParamCode":"320505","ParamName":"虎丘区"},{"ParamCode":"320506","ParamName":"吴中区"},{"ParamCode":"320508","ParamName":"姑苏区"}]}]},
+{"ParamCode":"440000","ParamName":"广东省","Items":[{"ParamCode":"440100","ParamName":"广州市","Items":[{"ParamCode":"440103","ParamName":"荔湾区"},{"ParamCode":"440104","ParamName":"越秀区"},{"ParamCode":"440106","ParamName":"天河区"}]},{"ParamCode":"440300","ParamName":"深圳市","Items":[{"ParamCode":"440303","ParamName":"罗湖区"},{"ParamCode":"440304","ParamName":"福田区"},{"ParamCode":"440305","ParamName":"南山区"}]}]}
+]

@@ -1,0 +1,1 @@
+[{"Key":"M","Caption":"男"},{"Key":"F","Caption":"女"}]

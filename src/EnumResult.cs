@@ -1,0 +1,7 @@
+namespace Canteen.Droid
+{
+	public enum EnumResult
+	{
+		Success = 1
+	}
+}

@@ -1,0 +1,9 @@
+namespace Canteen.Droid
+{
+	public interface IChecked
+	{
+		string Caption { get; }
+
+		bool Checked { get; }
+	}
+}
