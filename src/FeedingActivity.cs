@@ -136,6 +136,7 @@ namespace Canteen.Droid
 
             var intent = new Intent(this, openPage);
             intent.PutExtra("Model", JsonConvert.SerializeObject(model));
+            intent.PutExtra("Id", model.ClaimId);
             // Request code 2 sends the result to the replace-in-place branch of OnActivityResult.
             this.StartActivityForResult(intent, 2);
             this.OverridePendingTransition(Resource.Animation.in_from_right, Resource.Animation.out_to_left);

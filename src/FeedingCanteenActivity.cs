@@ -123,10 +123,9 @@ namespace Canteen.Droid
             {
                 foreach (var img in Model.ClaimImg)
                 {
-                    // Images already marked "Url" are already on the server and are sent as they
-                    // are; every other image is read from its local Path and sent inline as
-                    // Base64.
-                    if (img.UploadMethod != "Url")
+                    // Images already marked "Url" or "Base64" are sent as they are; every other
+                    // image is read from its local Path and sent inline as Base64.
+                    if (img.UploadMethod == null)
                     {
                         using (var ms = new MemoryStream())
                         {
@@ -536,7 +535,7 @@ namespace Canteen.Droid
                     bindings.Add(new CookbookBinding(this, row, new ClaimMenuInfo
                     {
                         MenuId = item.MenuId,
-                        MenuType = item.MenuTypeCode,
+                        MenuTypeCode = item.MenuTypeCode,
                         MenuName = item.MenuName,
                         MenuBrand = item.MenuBrand,
                         Materials = item.Items.Select(i => new ClaimMaterialInfo

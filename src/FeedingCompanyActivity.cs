@@ -476,7 +476,7 @@ namespace Canteen.Droid
                         bindings.Add(new CookbookBinding(this, view, new ClaimMenuInfo
                         {
                             MenuId = m.MenuId,
-                            MenuType = m.MenuTypeCode,
+                            MenuTypeCode = m.MenuTypeCode,
                             MenuName = m.MenuName,
                             MenuBrand = m.MenuBrand,
                             Materials = m.Items.Select(i => new ClaimMaterialInfo
@@ -585,10 +585,10 @@ namespace Canteen.Droid
             {
                 foreach (var m in Model.ClaimImg)
                 {
-                    // Images already marked Url are sent as they are. Each local image is
+                    // Images already marked Url or Base64 are sent as they are. Each local image is
                     // downsampled by 4, saved as JPEG at quality 50, and sent as Base64 under a
                     // new random name.
-                    if (m.UploadMethod != "Url")
+                    if (m.UploadMethod == null)
                     {
                         using (var stream = new MemoryStream())
                         {

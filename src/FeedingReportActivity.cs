@@ -14,9 +14,9 @@ namespace Canteen.Droid
 	using Android.Views;
 	using Android.Widget;
 
-	using global::Com.Nostra13.Universalimageloader.Core;
-	using global::Com.Nostra13.Universalimageloader.Core.Display;
-	using global::Com.Nostra13.Universalimageloader.Core.Listener;
+	using Com.Nostra13.Universalimageloader.Core;
+	using Com.Nostra13.Universalimageloader.Core.Display;
+	using Com.Nostra13.Universalimageloader.Core.Listener;
 
     using Java.Net;
     using Java.Util;
@@ -549,7 +549,7 @@ namespace Canteen.Droid
                 }
                 else
                 {
-                    intent.PutExtra("Editor", true);
+                    intent.PutExtra("Editor", this.isUpdate);
                     intent.PutExtra("Id", this.Model.ClaimId);
                     this.Model.OrganizationId = Setting.User.OrganizationId;
                     this.Model.FoodMethodCode = this.modeCode;

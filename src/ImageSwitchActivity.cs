@@ -7,8 +7,8 @@ namespace Canteen.Droid
 	using Android.Views;
 	using Android.Widget;
 
-	using global::Com.Nostra13.Universalimageloader.Core;
-	using global::Com.Nostra13.Universalimageloader.Core.Listener;
+	using Com.Nostra13.Universalimageloader.Core;
+	using Com.Nostra13.Universalimageloader.Core.Listener;
 
 	[Activity]
 	public class ImageSwitchActivity : BaseActivity

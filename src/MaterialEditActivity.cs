@@ -192,7 +192,7 @@ namespace Canteen.Droid
                         MaterialName = txtName.Text,
                         MaterialDefaultPrice = Convert.ToDecimal(txtPrice.Text),
                         MaterialDefaultMeasure = unitCode,
-                        MaterialDefaultMeasureName = txtUnit.Text,
+                        MaterialDefaultMeasureName = txtUnit.Text.Substring(2),
                         MaterialImg = new UploadImageInfo()
                         {
                             UploadMethod = "Base64",
@@ -241,7 +241,7 @@ namespace Canteen.Droid
                         MaterialName = txtName.Text,
                         MaterialDefaultPrice = Convert.ToDecimal(txtPrice.Text),
                         MaterialDefaultMeasure = unitCode,
-                        MaterialDefaultMeasureName = txtUnit.Text,
+                        MaterialDefaultMeasureName = txtUnit.Text.Substring(2),
                         MaterialImg = img
                     }
                 }, SaveCompleted);

@@ -320,7 +320,7 @@ namespace Canteen.Droid
                 // The price is shown with two decimals followed by the per-kilo unit text, e.g.
                 // 12.5 gives "12.50元公斤".
                 holder.txtPrice.Text = string.Format("{0}元公斤", entity.MaterialDefaultPrice.ToString("F2"));
-                global::Com.Nostra13.Universalimageloader.Core.ImageLoader.Instance.DisplayImage(entity.MaterialImgThumUrl,
+                Com.Nostra13.Universalimageloader.Core.ImageLoader.Instance.DisplayImage(entity.MaterialImgThumUrl,
                     holder.txtImage, options, animateFirstListener);
                 return convertView;
             }

@@ -137,6 +137,7 @@ namespace Canteen.Droid
 				{
 					request.OrganizationId = Setting.User.OrganizationId;
 					request.UserId = Setting.User.UserId;
+					request.UserSession = Setting.User.UserSession;
 					request.RoleId = Setting.User.RoleId;
 				}
 				else

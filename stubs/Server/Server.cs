@@ -62,6 +62,7 @@ namespace Canteen.WebService
 			}
 			JsonConvert.PopulateObject(seed.ToString(), this);
 			Menus.ForEach(Fill);
+			// The seed's pictures are served as plain coloured images.
 			foreach (var url in seed.Descendants().OfType<JValue>().Select(v => v.Value as string).Where(s => s != null && s.StartsWith(Upload) && s.EndsWith(".jpg")))
 				using (var b = new Bitmap(240, 180))
 				using (var g = Graphics.FromImage(b))
@@ -226,13 +227,11 @@ namespace Canteen.WebService
 			}
 		}
 
-		User SignedIn(string method, JObject q)
+		User SignedIn(JObject q)
 		{
 			int id;
 			var session = (string)q["UserSession"];
-			if (session != null && Sessions.TryGetValue(session, out id) && id == Int(q, "UserId")) return Users.First(u => u.UserId == id);
-			// AddClaimInfo.Request hides UserId and UserSession with copies it leaves unset, so an AddClaim names only its organization.
-			return method == "AddClaim" ? Users.FirstOrDefault(u => u.OrganizationId == Int(q, "OrganizationId") && Sessions.ContainsValue(u.UserId)) : null;
+			return session != null && Sessions.TryGetValue(session, out id) && id == Int(q, "UserId") ? Users.First(u => u.UserId == id) : null;
 		}
 
 		object Call(string method, JObject q)
@@ -250,7 +249,7 @@ namespace Canteen.WebService
 				Sessions[u.UserSession = Guid.NewGuid().ToString("N")] = u.UserId;
 				return new VerifyLoginInfo.Response { Result = Ok(), User = Sync(u) };
 			}
-			var user = SignedIn(method, q);
+			var user = SignedIn(q);
 			if (user == null) return Fail("登录已失效，请重新登录", -1);
 			var org = user.OrganizationId;
 			switch (method)

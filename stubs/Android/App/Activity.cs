@@ -7,7 +7,7 @@ using Android.Views;
 
 namespace Android.App
 {
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum Result { Canceled = 0, Ok = -1 }
 
     public class Activity : Context
     {
@@ -15,7 +15,7 @@ namespace Android.App
         internal int RequestCode = -1;
         internal Result ResultCode = Result.Canceled;
         internal Intent ResultData;
-        internal bool Resumed, Destroyed;
+        internal bool Resumed, Destroyed, IsFinishing;
         internal View Content;
         LayoutInflater inflater;
         FragmentManager fragments;
@@ -24,21 +24,16 @@ namespace Android.App
         public Activity(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Intent Intent { get; set; }
-        public bool IsFinishing { get; internal set; }
         public LayoutInflater LayoutInflater => inflater ?? (inflater = new LayoutInflater(this));
         public FragmentManager FragmentManager => fragments ?? (fragments = new FragmentManager(this));
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
-        protected virtual void OnStart() { }
         protected virtual void OnResume() { }
-        protected virtual void OnPause() { }
-        protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
         protected virtual void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data) { }
         public virtual void OnBackPressed() => Finish();
 
         public void SetContentView(int layoutResID) => Content = LayoutInflater.Inflate(layoutResID, null, false);
-        public void SetContentView(View view) => Content = view;
         public View FindViewById(int id) => Content?.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => Content?.FindViewById<T>(id);
 
@@ -60,14 +55,13 @@ namespace Android.App
         internal void HostCreate()
         {
             OnCreate(null);
-            if (!IsFinishing) { OnStart(); HostResume(); }
+            if (!IsFinishing) HostResume();
         }
-        internal void HostResume() { if (Resumed || Destroyed) return; Resumed = true; OnResume(); FragmentManager.Each(f => f.OnResume()); }
-        internal void HostPause() { if (!Resumed) return; Resumed = false; FragmentManager.Each(f => f.OnPause()); OnPause(); }
+        internal void HostResume() { if (Resumed || Destroyed) return; Resumed = true; OnResume(); }
+        internal void HostPause() => Resumed = false;
         internal void HostDestroy()
         {
-            HostPause();
-            OnStop();
+            Resumed = false;
             Destroyed = IsFinishing = true;
             FragmentManager.Each(f => f.OnDestroy());
             OnDestroy();

@@ -5,20 +5,13 @@ using Android.Views;
 namespace Android.App
 {
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ApplicationAttribute : Attribute
-    {
-        public string Label { get; set; }
-        public string Icon { get; set; }
-        public string Theme { get; set; }
-    }
+    public sealed class ApplicationAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActivityAttribute : Attribute
     {
         public bool MainLauncher { get; set; }
         public string Label { get; set; }
-        public string Icon { get; set; }
-        public string Theme { get; set; }
         public SoftInput WindowSoftInputMode { get; set; }
     }
 

@@ -27,8 +27,6 @@ namespace Android.App
         protected virtual void OnCreate(Bundle savedInstanceState) { }
 
         public void SetContentView(int layoutResID) => content = LayoutInflater.From(Context).Inflate(layoutResID, null, false);
-        public void SetContentView(View view) => content = view;
-        public View FindViewById(int id) => content?.FindViewById(id);
         public void SetCanceledOnTouchOutside(bool cancel) { }
 
         public void Show()

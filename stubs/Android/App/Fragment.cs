@@ -10,16 +10,14 @@ namespace Android.App
     public class Fragment : Java.Lang.Object
     {
         internal int Container;
+        View view;
 
         public Activity Activity { get; private set; }
         public FragmentManager FragmentManager => Activity?.FragmentManager;
-        public View View { get; private set; }
 
         public virtual void OnAttach(Activity activity) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-        public virtual void OnResume() { }
-        public virtual void OnPause() { }
         public virtual void OnDestroy() { }
         public virtual void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data) { }
 
@@ -31,17 +29,15 @@ namespace Android.App
             Activity = activity;
             OnAttach(activity);
             OnCreate(null);
-            View = OnCreateView(activity.LayoutInflater, container, null);
-            if (View != null) container?.AddView(View);
-            if (activity.Resumed) OnResume();
+            view = OnCreateView(activity.LayoutInflater, container, null);
+            if (view != null) container?.AddView(view);
         }
 
         internal void HostDetach(ViewGroup container)
         {
-            if (Activity.Resumed) OnPause();
             OnDestroy();
-            if (View != null) container?.RemoveView(View);
-            View = null;
+            if (view != null) container?.RemoveView(view);
+            view = null;
             Activity = null;
         }
     }

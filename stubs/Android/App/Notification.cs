@@ -5,10 +5,10 @@ using Android.Content;
 namespace Android.App
 {
     [Flags]
-    public enum NotificationFlags { ShowLights = 1, OngoingEvent = 2, Insistent = 4, OnlyAlertOnce = 8, AutoCancel = 16, NoClear = 32 }
+    public enum NotificationFlags { AutoCancel = 16 }
 
     [Flags]
-    public enum PendingIntentFlags { OneShot = 0x40000000, NoCreate = 0x20000000, CancelCurrent = 0x10000000, UpdateCurrent = 0x08000000 }
+    public enum PendingIntentFlags { UpdateCurrent = 0x08000000 }
 
     public class Notification : Java.Lang.Object
     {

@@ -9,17 +9,12 @@ namespace Android.Content
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class BroadcastReceiverAttribute : Attribute
-    {
-        public bool Enabled { get; set; }
-        public bool Exported { get; set; }
-    }
+    public sealed class BroadcastReceiverAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class IntentFilterAttribute : Attribute
     {
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
-        public string[] Categories { get; set; }
     }
 }

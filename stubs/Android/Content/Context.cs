@@ -5,12 +5,12 @@ using Android.Content.Res;
 
 namespace Android.Content
 {
-    public enum FileCreationMode { Private = 0, WorldReadable = 1, WorldWriteable = 2, Append = 32768 }
+    public enum FileCreationMode { Private = 0 }
 
     public abstract class Context : Java.Lang.Object
     {
         public const string WindowService = "window", VibratorService = "vibrator", NotificationService = "notification",
-            TelephonyService = "phone", LayoutInflaterService = "layout_inflater";
+            TelephonyService = "phone";
 
         protected Context() { }
         protected Context(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -21,9 +21,8 @@ namespace Android.Content
         public string PackageName => PackageManager.Manifest.PackageName;
         public ContentResolver ContentResolver => ContentResolver.Instance;
 
-        public Java.Lang.Object GetSystemService(string name) => Host.Device.SystemService(name, this);
+        public Java.Lang.Object GetSystemService(string name) => Host.Device.SystemService(name);
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => new SharedPreferences(name);
-        public string GetString(int resId) => Resources.GetString(resId);
 
         public virtual void StartActivity(Intent intent) => Host.Device.Start(intent, null, -1);
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));

@@ -32,9 +32,9 @@ namespace Host
 
         internal static void Boot()
         {
+            MainThread.Start();
             Stack.Clear(); Dialogs.Clear(); Toasts.Clear(); Events.Clear(); Notifications.Clear(); services.Clear();
             Waiting = null;
-            MainThread.Start();
             MainThread.Post(() =>
             {
                 var type = App.GetTypes().FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && t.IsDefined(typeof(ApplicationAttribute)));
@@ -50,7 +50,7 @@ namespace Host
         internal static void Event(string text) { lock (Events) Events.Add(text); }
         internal static void Toast(string text) { lock (Toasts) Toasts.Add(text); Event("toast " + text); }
 
-        internal static Java.Lang.Object SystemService(string name, Context context)
+        internal static Java.Lang.Object SystemService(string name)
         {
             switch (name)
             {
@@ -58,7 +58,6 @@ namespace Host
                 case Context.VibratorService: return new Vibrator();
                 case Context.NotificationService: return new NotificationManager();
                 case Context.TelephonyService: return new Android.Telephony.TelephonyManager();
-                case Context.LayoutInflaterService: return Android.Views.LayoutInflater.From(context);
                 default: return null;
             }
         }
@@ -125,6 +124,7 @@ namespace Host
             data = data == null ? null : new Intent(data);
             if (requester is Fragment f) { if (f.Activity != null) f.OnActivityResult(code, result, data); }
             else if (requester is Activity r && !r.Destroyed) r.HostResult(code, result, data);
+            else if (requester is Phone) Event("result " + result + (data?.Extras == null ? "" : string.Concat(data.Extras.Keys.Select(k => " " + k + "=" + data.Extras.Value(k)))));
         }
 
         /// <summary>The outside app answers (camera, gallery, crop; browser and dialer just close). Null or an error text.</summary>

@@ -55,18 +55,34 @@ namespace Host
 
         Dialog OpenDialog => Device.Dialogs.LastOrDefault(d => d.IsShowing && (d.Context == Device.Top || !(d.Context is Activity)));
 
+        /// <summary>The view named ID (the open dialog first, then the activity): `NAME` by id, `NAME#K` the K-th view
+        /// with that id (rows repeating ids), or, for a view without an id (a calendar day), its text.</summary>
         string On<T>(string id, Func<T, string> action) where T : View => Act(() =>
         {
-            var n = Ids.Find(id);
-            if (n == 0) return "no id " + id;
-            var view = OpenDialog?.FindViewById(n) ?? Device.Top?.FindViewById(n);
+            var name = id.Split('#');
+            var n = Ids.Find(name[0]);
+            var k = name.Length > 1 && int.TryParse(name[1], out var i) ? i : 0;
+            Func<View, bool> match = v => n != 0 ? v.Id == n : v is TextView t && t.Text == id;
+            var view = Visible(OpenDialog?.HostContent).Where(match).Skip(k).FirstOrDefault()
+                ?? Visible(Device.Top?.Content).Where(match).Skip(k).FirstOrDefault();
             if (view == null) return "no view " + id + " on the screen";
-            return view is T t ? action(t) : id + " is a " + view.GetType().Name + ", not a " + typeof(T).Name;
+            return view is T t2 ? action(t2) : id + " is a " + view.GetType().Name + ", not a " + typeof(T).Name;
         });
+
+        static IEnumerable<View> Visible(View view)
+        {
+            if (view == null || view.Visibility != ViewStates.Visible) yield break;
+            yield return view;
+            for (int i = 0; view is ViewGroup g && i < g.ChildCount; i++)
+                foreach (var v in Visible(g.GetChildAt(i))) yield return v;
+        }
 
         public string Tap(string id) => On<View>(id, v => v.PerformClick() ? null : id + " does nothing on a tap");
         public string Type(string id, string text) => On<EditText>(id, v => { v.Text = text ?? ""; return null; });
-        public string Item(string id, int n) => On<AdapterView>(id, v => v.HostItemClick(n) ? null : "no row " + n + " to tap in " + id);
+        /// <summary>Taps row N of a list or grid, or page N of a ViewPager.</summary>
+        public string Item(string id, int n) => On<View>(id, v =>
+            (v is AdapterView a ? a.HostItemClick(n) : v is Android.Support.V4.View.ViewPager p && p.GetChildAt(n) is View page && page.PerformClick())
+                ? null : "no row " + n + " to tap in " + id);
         public string Hold(string id, int n) => On<AdapterView>(id, v => v.HostItemLongClick(n) ? null : "no row " + n + " to hold in " + id);
         public string Swipe(string id, int n) => On<FortySevenDeg.SwipeListView.SwipeListView>(id, v => { v.HostSwipe(n); return null; });
         public string Pull(string id) => On<Android.Support.V4.Widget.SwipeRefreshLayout>(id, v => { v.HostPull(); return null; });
@@ -95,7 +111,7 @@ namespace Host
 
         public string Result(bool ok, string file = null) => Act(() => Device.Answer(ok, file));
 
-        /// <summary>Starts an activity of the app by class name with the given extras (string, int, bool, string[]).</summary>
+        /// <summary>Starts an activity of the app by class name with the given extras (string, int, bool, string[]); the result it returns is printed.</summary>
         public string Start(string activity, IDictionary<string, object> extras = null) => Act(() =>
         {
             var type = Device.App.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && (t.Name == activity || t.FullName == activity));
@@ -109,7 +125,7 @@ namespace Host
                     case string[] a: intent.PutExtra(e.Key, a); break;
                     default: intent.PutExtra(e.Key, e.Value?.ToString()); break;
                 }
-            Application.Context.StartActivity(intent);
+            Device.Start(intent, this, 0);
             return null;
         });
 

@@ -5,11 +5,9 @@ namespace Com.Nostra13.Universalimageloader.Core
 {
     public class ImageLoaderConfiguration : Java.Lang.Object
     {
-        ImageLoaderConfiguration(Context context) { Context = context; }
-
-        internal Context Context { get; private set; }
         internal DisplayImageOptions DefaultDisplayImageOptions { get; } = new DisplayImageOptions.Builder().Build();
 
-        public static ImageLoaderConfiguration CreateDefault(Context context) => new ImageLoaderConfiguration(context);
+        /// <summary>The defaults: plain display options; the context only placed the library's caches, which the stand-in does not keep.</summary>
+        public static ImageLoaderConfiguration CreateDefault(Context context) => new ImageLoaderConfiguration();
     }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Android.Media
 {
-    public enum Orientation { Undefined = 0, Normal = 1, Rotate180 = 3, Rotate90 = 6, Rotate270 = 8 }
+    public enum Orientation { Rotate180 = 3, Rotate90 = 6, Rotate270 = 8 }
 
     public class ExifInterface : Java.Lang.Object
     {

@@ -10,5 +10,5 @@ namespace Android.Views
 
     public enum FocusSearchDirection { Down = 130 }
 
-    public enum MeasureSpecMode { Unspecified = 0, Exactly = 0x40000000, AtMost = unchecked((int)0x80000000) }
+    public enum MeasureSpecMode { AtMost = unchecked((int)0x80000000) }
 }

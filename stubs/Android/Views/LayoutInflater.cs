@@ -18,8 +18,6 @@ namespace Android.Views
 
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
 
-        public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
-
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
             var view = Build(Load(Host.Ids.Name(resource, "Layout") ?? throw new ArgumentException("no layout #0x" + resource.ToString("x"))));

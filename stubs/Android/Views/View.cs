@@ -30,7 +30,6 @@ namespace Android.Views
         public void SetBackgroundColor(Color color) { BackgroundColor = color; BackgroundResource = 0; }
 
         public event EventHandler Click;
-        public event EventHandler<LongClickEventArgs> LongClick;
 
         public virtual bool PerformClick()
         {
@@ -38,16 +37,6 @@ namespace Android.Views
             Click(this, EventArgs.Empty);
             return true;
         }
-
-        public bool PerformLongClick()
-        {
-            if (LongClick == null) return false;
-            var e = new LongClickEventArgs(true);
-            LongClick(this, e);
-            return e.Handled;
-        }
-
-        public bool Post(Action action) { Host.MainThread.Post(action); return true; }
 
         public View FindViewById(int id) => FindViewTraversal(id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
@@ -64,13 +53,12 @@ namespace Android.Views
         {
             if (Visibility != ViewStates.Visible) return;
             string name = Id != 0 ? Host.Ids.Name(Id) : null, state = HostState();
-            if (name != null || state != "")
+            if (name != null || state != "" || BackgroundResource != 0)
             {
                 sb.Append(indent).Append(GetType().Name);
                 if (name != null) sb.Append(' ').Append(name);
                 if (state != "") sb.Append(' ').Append(state);
-                string bg = BackgroundResource != 0 ? Host.Ids.Name(BackgroundResource) : null;
-                if (bg != null) sb.Append(" bg ").Append(bg);
+                if (BackgroundResource != 0) sb.Append(" bg ").Append(ResourceName(BackgroundResource));
                 if (Selected) sb.Append(" selected");
                 sb.AppendLine();
             }
@@ -84,12 +72,6 @@ namespace Android.Views
         internal static string ResourceName(int id) => Host.Ids.Name(id, "Drawable") ?? Host.Ids.Name(id, "Mipmap") ?? id.ToString();
 
         internal static string Quote(string s) => "\"" + s.Replace("\n", "\\n") + "\"";
-
-        public class LongClickEventArgs : EventArgs
-        {
-            public LongClickEventArgs(bool handled) { Handled = handled; }
-            public bool Handled { get; set; }
-        }
 
         public static class MeasureSpec
         {

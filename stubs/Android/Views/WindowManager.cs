@@ -6,7 +6,7 @@ using Android.Util;
 namespace Android.Views
 {
     [Flags]
-    public enum SoftInput { StateUnspecified = 0, StateHidden = 2, StateVisible = 4, AdjustResize = 16, AdjustPan = 32 }
+    public enum SoftInput { StateHidden = 2, AdjustResize = 16 }
 
     public interface IWindowManager
     {

@@ -10,7 +10,6 @@ namespace Android.Webkit
 {
     public class WebView : ViewGroup
     {
-        public WebView(Context context) : base(context) { }
         public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         internal string BaseUrl { get; private set; }

@@ -31,7 +31,6 @@ namespace Android.Widget
 
         public int Count => adapter == null ? 0 : adapter.Count;
         /// <summary>Every rendered row is on the phone's screen.</summary>
-        public int FirstVisiblePosition => 0;
         public int LastVisiblePosition => ChildCount - 1;
 
         /// <summary>Called before the rows are rendered again after the data changed.</summary>
@@ -46,14 +45,10 @@ namespace Android.Widget
             var scrap = Children.ToArray();
             RemoveAllViews();
             for (int i = 0; i < Count; i++)
-                base.AddView(adapter.GetView(i, i < scrap.Length ? scrap[i] : null, this), -1, null);
+                AddView(adapter.GetView(i, i < scrap.Length ? scrap[i] : null, this));
         }
 
-        public override void AddView(View child, int index, LayoutParams @params)
-        {
-            throw new NotSupportedException("addView is not supported in AdapterView");
-        }
-
+        /// <summary>Every row is on the phone's screen, so there is nothing to scroll to.</summary>
         public virtual void SetSelection(int position) { }
 
         /// <summary>Host hook: the phone taps row N.</summary>
@@ -105,7 +100,7 @@ namespace Android.Widget
         }
     }
 
-    public enum ScrollState { Idle = 0, TouchScroll = 1, Fling = 2 }
+    public enum ScrollState { Idle = 0, TouchScroll = 1 }
 
     public abstract class AbsListView : AdapterView
     {
@@ -121,7 +116,7 @@ namespace Android.Widget
         {
             if (scrollListener == null) return;
             scrollListener.OnScrollStateChanged(this, ScrollState.TouchScroll);
-            scrollListener.OnScroll(this, FirstVisiblePosition, ChildCount, Count);
+            scrollListener.OnScroll(this, 0, ChildCount, Count);
             scrollListener.OnScrollStateChanged(this, ScrollState.Idle);
         }
 

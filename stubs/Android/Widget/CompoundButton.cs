@@ -1,4 +1,4 @@
-// Stand-in for Android.Widget.CompoundButton, CheckBox, RadioButton and RadioGroup (Mono.Android): checked state and its events.
+// Stand-in for Android.Widget.CompoundButton, RadioButton and RadioGroup (Mono.Android): checked state and its events.
 using System;
 using Android.Content;
 using Android.Util;
@@ -10,10 +10,7 @@ namespace Android.Widget
     {
         bool isChecked;
 
-        protected CompoundButton(Context context) : base(context) { }
         protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
         public bool Checked
         {
@@ -22,7 +19,6 @@ namespace Android.Widget
             {
                 if (isChecked == value) return;
                 isChecked = value;
-                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
                 if (value) (Parent as RadioGroup)?.ChildChecked(this);
             }
         }
@@ -39,23 +35,10 @@ namespace Android.Widget
         internal void HostCheck() { if (!Checked) PerformClick(); }
 
         internal override string HostState() => (base.HostState() + (Checked ? " checked" : "")).Trim();
-
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-            public bool IsChecked { get; private set; }
-        }
-    }
-
-    public class CheckBox : CompoundButton
-    {
-        public CheckBox(Context context) : base(context) { }
-        public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class RadioButton : CompoundButton
     {
-        public RadioButton(Context context) : base(context) { }
         public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         /// <summary>A tap checks a radio button but never unchecks it.</summary>
@@ -64,10 +47,9 @@ namespace Android.Widget
 
     public class RadioGroup : LinearLayout
     {
-        public RadioGroup(Context context) : base(context) { }
         public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        public int CheckedRadioButtonId { get; private set; } = -1;
+        int checkedId = -1;
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
@@ -86,7 +68,7 @@ namespace Android.Widget
 
         public void Check(int id)
         {
-            if (id != -1 && id == CheckedRadioButtonId) return;
+            if (id != -1 && id == checkedId) return;
             if (id == -1) ClearCheck();
             else if (FindViewById(id) is RadioButton radio) radio.Checked = true;
         }
@@ -100,7 +82,7 @@ namespace Android.Widget
 
         void SetCheckedId(int id)
         {
-            CheckedRadioButtonId = id;
+            checkedId = id;
             CheckedChange?.Invoke(this, new CheckedChangeEventArgs(id));
         }
 

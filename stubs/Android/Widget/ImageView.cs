@@ -1,4 +1,4 @@
-// Stand-in for Android.Widget.ImageView and ImageButton (Mono.Android): keeps the bitmap or drawable resource it shows.
+// Stand-in for Android.Widget.ImageView (Mono.Android): keeps the bitmap or drawable resource it shows.
 using System.IO;
 using Android.Content;
 using Android.Graphics;
@@ -41,11 +41,5 @@ namespace Android.Widget
             if (Drawable is BitmapDrawable bd) return "image " + bd.Bitmap.Width + "x" + bd.Bitmap.Height;
             return resource != 0 ? "drawable " + ResourceName(resource) : "";
         }
-    }
-
-    public class ImageButton : ImageView
-    {
-        public ImageButton(Context context) : base(context) { }
-        public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 }

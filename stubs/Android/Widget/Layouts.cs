@@ -1,4 +1,4 @@
-// Stand-in for Android.Widget's layouts (Mono.Android): LinearLayout, FrameLayout, RelativeLayout, TableLayout, TableRow, ScrollView.
+// Stand-in for Android.Widget's layouts (Mono.Android): LinearLayout, FrameLayout, TableLayout, TableRow, ScrollView.
 using Android.Content;
 using Android.Util;
 using Android.Views;
@@ -18,7 +18,6 @@ namespace Android.Widget
 
     public class FrameLayout : ViewGroup
     {
-        public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public new class LayoutParams : MarginLayoutParams
@@ -27,15 +26,8 @@ namespace Android.Widget
         }
     }
 
-    public class RelativeLayout : ViewGroup
-    {
-        public RelativeLayout(Context context) : base(context) { }
-        public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
     public class TableLayout : LinearLayout
     {
-        public TableLayout(Context context) : base(context) { }
         public TableLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
@@ -47,7 +39,6 @@ namespace Android.Widget
 
     public class ScrollView : FrameLayout
     {
-        public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         /// <summary>The whole content is on the phone's screen here, so the scroll position never moves.</summary>

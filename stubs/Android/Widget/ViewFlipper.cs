@@ -7,7 +7,6 @@ namespace Android.Widget
 {
     public class ViewFlipper : FrameLayout
     {
-        public ViewFlipper(Context context) : base(context) { }
         public ViewFlipper(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         int displayed;

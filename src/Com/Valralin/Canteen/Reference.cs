@@ -1,4 +1,4 @@
-namespace Canteen.Droid.Com.Valralin.Canteen
+namespace Com.Valralin.Canteen
 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]

@@ -6,7 +6,7 @@ using System.Xml.Linq;
 namespace Android.Content.PM
 {
     [Flags]
-    public enum PackageInfoFlags { Activities = 1, Receivers = 2, Services = 4, Providers = 8, MetaData = 128 }
+    public enum PackageInfoFlags { Activities = 1 }
 
     public class PackageInfo : Java.Lang.Object
     {

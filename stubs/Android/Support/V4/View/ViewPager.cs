@@ -14,7 +14,6 @@ namespace Android.Support.V4.View
         PagerAdapter adapter;
         Java.Lang.Object[] pages = new Java.Lang.Object[0];
 
-        public ViewPager(Context context) : base(context) { }
         public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public event EventHandler<PageSelectedEventArgs> PageSelected;
@@ -43,9 +42,6 @@ namespace Android.Support.V4.View
         }
 
         Android.Views.View CurrentPage => pages.Length == 0 ? null : Children.FirstOrDefault(v => adapter.IsViewFromObject(v, pages[CurrentItem]));
-
-        /// <summary>A tap on the pager lands on the page it shows.</summary>
-        public override bool PerformClick() => CurrentPage?.PerformClick() ?? base.PerformClick();
 
         /// <summary>Host hook: the phone swipes to page n.</summary>
         internal void HostPage(int n) { SetCurrentItem(n, true); }

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Net;
+using Host;
+using Xunit;
+
+namespace Canteen.Tests
+{
+    /// <summary>
+    /// One replacement server and one phone per test, each with its own data folder; the app
+    /// reaches the server through the default proxy, as the phone does through http_proxy.
+    /// </summary>
+    public abstract class PhoneTest : IDisposable
+    {
+        protected readonly Canteen.WebService.Server server = new Canteen.WebService.Server();
+        protected readonly Phone phone;
+        protected readonly string data = Path.Combine(Path.GetTempPath(), "canteen-test-" + Guid.NewGuid().ToString("N"));
+
+        protected PhoneTest()
+        {
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + server.Start());
+            phone = new Phone(data, typeof(Canteen.Droid.MyApplication).Assembly);
+            Assert.Null(phone.Boot());
+        }
+
+        public virtual void Dispose()
+        {
+            phone.Dispose();
+            server.Stop();
+            Directory.Delete(data, true);
+        }
+
+        /// <summary>Runs a phone action and fails the test on the phone's own error text.</summary>
+        protected string Do(string error)
+        {
+            Assert.Null(error);
+            return phone.Screen();
+        }
+
+        protected string LogIn(string account = "admin", string password = "123456")
+        {
+            Do(phone.Type("txtAccount", account));
+            Do(phone.Type("txtPassword", password));
+            return Do(phone.Tap("btnLogin"));
+        }
+
+        /// <summary>A small JPEG in the data folder, for the camera and gallery to hand back.</summary>
+        protected string Photo(string name = "photo.jpg")
+        {
+            var path = Path.Combine(data, name);
+            using (var b = new System.Drawing.Bitmap(64, 48)) b.Save(path, System.Drawing.Imaging.ImageFormat.Jpeg);
+            return path;
+        }
+    }
+}
