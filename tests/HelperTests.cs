@@ -30,4 +30,11 @@ namespace Canteen.Tests
             Assert.True(1.IsBetween(1, 5, true));
         }
     }
+
+    // Job 22: ToPixels scales dp by the density of a booted phone's display (3 here), rounding.
+    public class DensityTests : PhoneTest
+    {
+        [Fact]
+        public void ToPixelsScalesByTheScreenDensity() => Assert.Equal(30, Android.App.Application.Context.ToPixels(10));
+    }
 }

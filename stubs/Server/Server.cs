@@ -47,6 +47,7 @@ namespace Canteen.WebService
 		/// <summary>UserSession to UserId; every login adds one.</summary>
 		public Dictionary<string, int> Sessions = new Dictionary<string, int>();
 		HttpListener listener;
+		Thread accept;
 		int seq = 1000;
 
 		public Server(string seedFile = null)
@@ -84,7 +85,7 @@ namespace Canteen.WebService
 			listener = new HttpListener();
 			listener.Prefixes.Add("http://*:" + port + "/");
 			listener.Start();
-			new Thread(() =>
+			(accept = new Thread(() =>
 			{
 				while (listener.IsListening)
 					try
@@ -97,11 +98,12 @@ namespace Canteen.WebService
 						});
 					}
 					catch (Exception) { }
-			}) { IsBackground = true }.Start();
+			}) { IsBackground = true }).Start();
 			return port;
 		}
 
-		public void Stop() => listener?.Close();
+		/// <summary>Closes the listener and waits for its thread, so none is left running when the tests' domain unloads.</summary>
+		public void Stop() { listener?.Stop(); listener?.Close(); accept?.Join(); }
 
 		void Serve(HttpListenerContext c)
 		{

@@ -55,7 +55,15 @@ namespace Android.App
         internal void HostCreate()
         {
             OnCreate(null);
-            if (!IsFinishing) HostResume();
+            if (IsFinishing) return;
+            HostResume();
+            Attach(Content);
+        }
+        /// <summary>The content joins the window: as Android's AbsListView.onAttachedToWindow, lists read their adapters again.</summary>
+        static void Attach(View view)
+        {
+            if (view is Android.Widget.AdapterView a) a.DataChanged(false);
+            for (int i = 0; view is ViewGroup g && i < g.ChildCount; i++) Attach(g.GetChildAt(i));
         }
         internal void HostResume() { if (Resumed || Destroyed) return; Resumed = true; OnResume(); }
         internal void HostPause() => Resumed = false;

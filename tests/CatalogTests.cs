@@ -1,0 +1,179 @@
+using System.Linq;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace Canteen.Tests
+{
+    // Jobs 13 (cookbook) and 14 (materials): lists, add/edit screens, deletes by swipe and long press.
+    public class CatalogTests : PhoneTest
+    {
+        string Toast(string error, string text)
+        {
+            var screen = Do(error);
+            Assert.Contains("toast " + text, screen);
+            return screen;
+        }
+
+        string Unnamed(string method) =>
+            server.Execute(method, JsonConvert.SerializeObject(new { UserId = 1, UserSession = server.Users[0].UserSession, Menu = new { }, Material = new { } }));
+
+        [Fact]
+        public void CookbookFragmentAddsEditsAndSwipesMenus()
+        {
+            LogIn();
+            Do(phone.Check("RadioCookbook"));
+            Do(phone.Tap("Add"));
+            Toast(phone.Tap("btnSave"), "请选择供餐方式");
+            Do(phone.Tap("llMode"));
+            Do(phone.Item("listview", 1));
+            Toast(phone.Tap("btnSave"), "请选择菜谱类型");
+            Do(phone.Tap("llType"));
+            Do(phone.Item("listview", 0));
+            Toast(phone.Tap("btnSave"), "请输入菜谱名称");
+            Assert.Contains("请输入菜谱名称", Unnamed("AddMenu"));
+            Do(phone.Type("txtName", "土豆丝"));
+            Toast(phone.Tap("btnSave"), "请选择原料");
+            Do(phone.Tap("addMaterial"));
+            Do(phone.Item("listview", 0));
+            Do(phone.Item("listview", 2));
+            Do(phone.Tap("completeView"));
+            Toast(phone.Tap("btnSave"), "请输入大米的分量");
+            Do(phone.Type("txtWeight", "120"));
+            Do(phone.Type("txtWeight#1", "80"));
+            // A cancelled unit picker leaves no row waiting: the next pick goes to the row that asked.
+            Do(phone.Tap("txtUnit"));
+            Do(phone.Back());
+            Do(phone.Tap("txtUnit#1"));
+            Assert.Contains("TextView txtUnit \"克/份\"", Do(phone.Item("listview", 3)));
+            Toast(phone.Tap("btnSave"), "请上传图片");
+            Do(phone.Tap("txtImage"));
+            Do(phone.Button(true));
+            Do(phone.Result(true, Photo()));
+            var screen = Do(phone.Tap("btnSave"));
+            Assert.Contains("[3] TextView Name \"土豆丝\"", screen);
+            Assert.Contains("[3] TextView Price \"大米,西红柿\"", screen);
+            var menu = server.Menus.Last();
+            Assert.Equal(new[] { "Carteen", "Meat", "土豆丝" }, new[] { menu.FoodMethodCode, menu.MenuTypeCode, menu.MenuName });
+            Assert.Equal(new[] { "120:Kg", "80:g" }, menu.Items.Select(i => (int)i.DetailQty + ":" + i.DetailQtyMeasure));
+            Assert.True(server.Images.ContainsKey(menu.MenuImgUrl.Split('/').Last()));
+
+            Do(phone.Item("List", 3));
+            Do(phone.Type("txtName", "酸辣土豆丝"));
+            Assert.Contains("[3] TextView Name \"酸辣土豆丝\"", Do(phone.Tap("btnSave")));
+            Assert.Equal("酸辣土豆丝", server.Menus.Single(m => m.MenuId == menu.MenuId).MenuName);
+            Assert.Equal(menu.MenuImgUrl, server.Menus.Single(m => m.MenuId == menu.MenuId).MenuImgUrl);
+
+            // A refused delete clears the row's Removed flag, so the next swipe deletes its own row.
+            server.Menus.RemoveAll(m => m.MenuId == 1);
+            Toast(phone.Swipe("List", 0), "菜谱不存在");
+            screen = Do(phone.Swipe("List", 1));
+            Assert.Contains("[0] TextView Name \"红烧肉\"", screen);
+            Assert.DoesNotContain("西红柿炒鸡蛋", screen);
+            Assert.DoesNotContain(server.Menus, m => m.MenuId == 2);
+        }
+
+        [Fact]
+        public void CookbookEditDropsDeletedMaterialRows()
+        {
+            LogIn();
+            Do(phone.Check("RadioCookbook"));
+            Do(phone.Item("List", 1));
+            Do(phone.Tap("btnDel"));
+            Do(phone.Tap("btnSave"));
+            Assert.Equal(new[] { 4 }, server.Menus.Single(m => m.MenuId == 2).Items.Select(i => i.MaterialId));
+        }
+
+        [Fact]
+        public void CookbookActivitySearchesPagesAndLongPressDeletes()
+        {
+            LogIn();
+            Do(phone.Check("RadioMe"));
+            Do(phone.Item("MainListView", 3));
+            Assert.Equal("CookbookActivity", phone.ActivityName);
+            Toast(phone.More("listview"), "没有更多的数据");
+            Do(phone.Tap("Right"));
+            Do(phone.Type("txtKeyword", "米"));
+            var screen = Do(phone.Tap("btnSearch"));
+            Assert.Contains("listview 1 rows", screen);
+            Assert.Contains("营养米饭", screen);
+            Do(phone.Type("txtKeyword", "鱼"));
+            Toast(phone.Tap("btnSearch"), "暂无数据");
+            Do(phone.Tap("Right"));
+            Assert.Contains("listview 3 rows", Do(phone.Pull("refresher")));
+            // Cancel (the positive button) clears the flag; the next confirmed delete removes its own row.
+            Assert.Contains("确定删除【红烧肉】吗？", Do(phone.Hold("listview", 0)));
+            Do(phone.Button(true));
+            Do(phone.Hold("listview", 1));
+            screen = Do(phone.Button(false));
+            Assert.Contains("listview 2 rows", screen);
+            Assert.Contains("红烧肉", screen);
+            Assert.Equal(new[] { 1, 3 }, server.Menus.Select(m => m.MenuId));
+        }
+
+        [Fact]
+        public void MaterialFragmentAddsEditsAndSwipes()
+        {
+            LogIn();
+            Do(phone.Tap("CookbookLayout"));
+            Toast(phone.More("listView1"), "没有更多的数据");
+            Do(phone.Tap("add"));
+            Toast(phone.Tap("btn_save"), "请选择原料类型");
+            Do(phone.Tap("layout0"));
+            Do(phone.Item("listview", 1));
+            Toast(phone.Tap("btn_save"), "请选择采购方式");
+            Do(phone.Tap("layout4"));
+            Do(phone.Item("listview", 0));
+            Toast(phone.Tap("btn_save"), "请输入原料名称");
+            Assert.Contains("请输入原料名称", Unnamed("AddMaterial"));
+            Do(phone.Type("txt_name", "土豆"));
+            Toast(phone.Tap("btn_save"), "请输入默认单价");
+            Do(phone.Type("txt_price", "3.5"));
+            Do(phone.Tap("txt_unit"));
+            Assert.Contains("\"元/斤\"", Do(phone.Item("listview", 1)));
+            Toast(phone.Tap("btn_save"), "请选择图片");
+            Do(phone.Tap("txt_image"));
+            Do(phone.Button(false));
+            Do(phone.Result(true, Photo()));
+            Assert.Contains("[4] TextView name \"土豆\"", Do(phone.Tap("btn_save")));
+            var m = server.Materials.Last();
+            Assert.Equal(new[] { "Vegetable", "Unified", "土豆", "3.5", "HKg", "斤" },
+                new[] { m.MaterialTypeCode, m.PurchaseModel, m.MaterialName, m.MaterialDefaultPrice.ToString(), m.MaterialDefaultMeasure, m.MaterialDefaultMeasureName });
+            Assert.True(server.Images.ContainsKey(m.MaterialImgUrl.Split('/').Last()));
+
+            Assert.Contains("\"元/斤\"", Do(phone.Item("listView1", 4)));
+            Do(phone.Type("txt_price", "4"));
+            Assert.Contains("[4] TextView price \"4.00元公斤\"", Do(phone.Tap("btn_save")));
+            var edited = server.Materials.Single(x => x.MaterialId == m.MaterialId);
+            Assert.Equal(new object[] { 4m, "斤", m.MaterialImgUrl }, new object[] { edited.MaterialDefaultPrice, edited.MaterialDefaultMeasureName, edited.MaterialImgUrl });
+
+            server.Materials.RemoveAll(x => x.MaterialId == 1);
+            Toast(phone.Swipe("listView1", 0), "原料不存在");
+            var screen = Do(phone.Swipe("listView1", 1));
+            Assert.Contains("[0] TextView name \"大米\"", screen);
+            Assert.DoesNotContain("猪肉", screen);
+            Assert.DoesNotContain(server.Materials, x => x.MaterialId == 2);
+        }
+
+        [Fact]
+        public void MaterialActivitySearchesAndLongPressDeletes()
+        {
+            LogIn();
+            Do(phone.Check("RadioMe"));
+            Do(phone.Item("MainListView", 4));
+            Assert.Contains("[0] TextView txtPrice \"4.50元/千克\"", Do(phone.Tap("Right")));
+            Do(phone.Type("txtKeyword", "鱼"));
+            Toast(phone.Tap("searchButton"), "暂无数据");
+            Do(phone.Type("txtKeyword", "西"));
+            Assert.Contains("listview 1 rows", Do(phone.Tap("searchButton")));
+            Do(phone.Tap("Right"));
+            Do(phone.Pull("refresher"));
+            Assert.Contains("确定删除【大米】吗？", Do(phone.Hold("listview", 0)));
+            Do(phone.Button(true));
+            Do(phone.Hold("listview", 2));
+            var screen = Do(phone.Button(false));
+            Assert.Contains("listview 3 rows", screen);
+            Assert.DoesNotContain("西红柿", screen);
+            Assert.Equal(new[] { 1, 2, 4 }, server.Materials.Select(x => x.MaterialId));
+        }
+    }
+}
