@@ -100,6 +100,7 @@ namespace Canteen.Droid
 			// The Removed flag marks the row awaiting deletion. RemovedClick and RemoveCompleted
 			// find the row by this flag, not by position, and act on the first flagged row.
 			var model = adapter[e.Position];
+			adapter.DataSource.ForEach(m => m.Removed = false);
 			model.Removed = true;
 			// The negative button confirms and the positive button cancels. Cancel clears the
 			// flag.
@@ -231,11 +232,11 @@ namespace Canteen.Droid
 		/// <param name="e"></param>
 		private void Refresh(object sender, EventArgs e)
 		{
-			// Clears the existing rows and restarts at page 1. The list is redrawn when the
-			// response arrives.
+			// Clears the existing rows and restarts at page 1.
 			if(null != adapter && null != adapter.DataSource)
 			{
 				adapter.DataSource.Clear();
+				adapter.NotifyDataSetChanged();
 			}
 			request.PageNum = 1;
 			Loading.Show();

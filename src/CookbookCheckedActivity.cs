@@ -110,6 +110,7 @@ namespace Canteen.Droid
             if (adapter != null && adapter.DataSource != null)
             {
                 adapter.DataSource.Clear();
+                adapter.NotifyDataSetChanged();
             }
             // Refresh always restarts at page 1, undoing any load-more paging.
             request.PageNum = 1;

@@ -33,8 +33,6 @@ namespace Canteen.Droid
 		public override void OnCreate (Bundle savedInstanceState)
 		{
 			base.OnCreate (savedInstanceState);
-			// Only page 1 is ever requested here, because Refresh resets PageNum to 1 and nothing
-			// advances it.
 			request = new GetMenuInfo.Request () {
 				OrganizationId = Setting.User.OrganizationId, 
 				PageSize = 10, 
@@ -67,6 +65,7 @@ namespace Canteen.Droid
 
 			listview = FindViewById<MySwipeListView> (Resource.Id.List);
 			listview.FrontViewClicked += ItemClick;
+			listview.LoadMore += LoadMore;
 			listview.Dismissed += Dismissed;
 
 			var btnAdd = this.FindViewById (Resource.Id.Add);
@@ -177,10 +176,19 @@ namespace Canteen.Droid
 		/// </summary>
 		void Refresh (object sender, EventArgs e)
 		{
-			if (adapter != null && adapter.DataSource != null)
+			if (adapter != null && adapter.DataSource != null) {
 				adapter.DataSource.Clear ();
+				adapter.NotifyDataSetChanged ();
+			}
 			
 			request.PageNum = 1;
+			MyActivity.Loading.Show ();
+			cookbookService.GetMenu (request, RefreshCompleted);
+		}
+
+		void LoadMore ()
+		{
+			request.PageNum++;
 			MyActivity.Loading.Show ();
 			cookbookService.GetMenu (request, RefreshCompleted);
 		}

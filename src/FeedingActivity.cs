@@ -153,10 +153,12 @@ namespace Canteen.Droid
 
             // The pending deletion is marked with the Removed flag instead of being stored as a
             // position. RemovedClick and RemoveCompleted later find the first flagged item.
+            // Marks left by an earlier dialog are cleared first, so no stale mark is left behind.
+            adapter.DataSource.ForEach(m => m.Removed = false);
             model.Removed = true;
 
             // The dialog is built once and reused. Its cancel handler clears the flag on every
-            // item, so no stale mark is left behind.
+            // item.
             if (this.alert == null)
             {
                 this.alert = new AlertDialog.Builder(this)

@@ -282,6 +282,7 @@ namespace Canteen.Droid
 				}
 
 				if (intent != null) {
+					intent.PutExtra ("Mode", modeCode);
                     // Take(Count - 1) drops the trailing placeholder. The Parse and ToInt32 calls
                     // can throw on bad input, and the surrounding catch turns that into a toast.
                     var model = new ClaimInfo

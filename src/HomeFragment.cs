@@ -19,8 +19,14 @@ namespace Canteen.Droid
 			Caption = "阳光校餐";
 
 			Left.SetBackgroundResource (Resource.Drawable.TitleBarPerson);
+			Left.Click += delegate {
+				StartActivity(new Intent(Activity, typeof(ProfileActivity)));
+			};
 
 			Right.SetBackgroundResource (Resource.Drawable.TitleBarSet);
+			Right.Click += delegate {
+				StartActivity(new Intent(Activity, typeof(SettingActivity)));
+			};
 
 			var personLayout = FindViewById (Resource.Id.PersonLayout);
 			personLayout.Click += delegate {

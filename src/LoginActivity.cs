@@ -25,6 +25,14 @@ namespace Canteen.Droid
             FindViewById(Resource.Id.btnLogin).Click += LoginClick;
         }
 
+        /// <summary>
+        /// Back leaves the app: the screens under the login need a signed-in user.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            FinishAffinity();
+        }
+
         private void LoginClick(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(txtAccount.Text))

@@ -124,6 +124,7 @@ namespace Canteen.Droid
         private void ItemLongClick(object sender, AdapterView.ItemLongClickEventArgs e)
         {
             var model = adapter[e.Position];
+            adapter.DataSource.ForEach(m => m.Removed = false);
             model.Removed = true;
 
             // The confirm button ("确定") is wired as the negative button and cancel ("取消") as the
@@ -154,6 +155,8 @@ namespace Canteen.Droid
                 {
                     case 1:
                         model = JsonConvert.DeserializeObject<MaterialInfo>(data.GetStringExtra("Model"));
+                        if (adapter == null)
+                            listview.Adapter = adapter = new MyAdapter() { Context = this, DataSource = new List<MaterialInfo>() };
                         adapter.DataSource.Add(model);
                         adapter.NotifyDataSetChanged();
                         listview.SetSelection(listview.Bottom);
@@ -200,7 +203,10 @@ namespace Canteen.Droid
         private void Refresh(object sender, EventArgs e)
         {
             if (adapter != null && adapter.DataSource != null)
+            {
                 adapter.DataSource.Clear();
+                adapter.NotifyDataSetChanged();
+            }
             request.PageNum = 1;
             Loading.Show();
             materialService.GetMaterial(request, RefreshCompleted);

@@ -102,7 +102,10 @@ namespace Canteen.Droid
         private void Refresh(object sender, EventArgs e)
         {
             if (adapter != null && adapter.DataSource != null)
+            {
                 adapter.DataSource.Clear();
+                adapter.NotifyDataSetChanged();
+            }
 
             request.PageNum = 1;
             Loading.Show();

@@ -80,6 +80,9 @@ namespace Canteen.Tests
             server.Sessions.Clear();
             Assert.Equal("登录已失效，请重新登录", Toast(phone.Tap("Save")));
             Assert.Equal("ProfileActivity", phone.ActivityName);
+            Do(phone.Tap("Logoff"));
+            Do(phone.Back());
+            Assert.Null(phone.ActivityName);
         }
 
         [Fact]

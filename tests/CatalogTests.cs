@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using Canteen.Droid;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -70,6 +72,13 @@ namespace Canteen.Tests
             Assert.Contains("[0] TextView Name \"红烧肉\"", screen);
             Assert.DoesNotContain("西红柿炒鸡蛋", screen);
             Assert.DoesNotContain(server.Menus, m => m.MenuId == 2);
+
+            for (int i = 0; i < 9; i++)
+                server.Menus.Add(new MenuInfo { MenuId = 100 + i, OrganizationId = 1, MenuName = "菜" + i, Items = new List<MenuDetailInfo>() });
+            Assert.Contains("List 10 rows", Do(phone.Pull("Refresher")));
+            Assert.Contains("List 11 rows", Do(phone.More("List")));
+            server.Menus.Clear();
+            Assert.Contains("List 0 rows", Toast(phone.Pull("Refresher"), "暂无数据"));
         }
 
         [Fact]
@@ -81,6 +90,10 @@ namespace Canteen.Tests
             Do(phone.Tap("btnDel"));
             Do(phone.Tap("btnSave"));
             Assert.Equal(new[] { 4 }, server.Menus.Single(m => m.MenuId == 2).Items.Select(i => i.MaterialId));
+            Do(phone.Item("List", 1));
+            Do(phone.Tap("addMaterial"));
+            server.Materials.Clear();
+            Assert.Contains("listview 0 rows", Do(phone.Pull("refresher")));
         }
 
         [Fact]
@@ -97,12 +110,12 @@ namespace Canteen.Tests
             Assert.Contains("listview 1 rows", screen);
             Assert.Contains("营养米饭", screen);
             Do(phone.Type("txtKeyword", "鱼"));
-            Toast(phone.Tap("btnSearch"), "暂无数据");
+            Assert.Contains("listview 0 rows", Toast(phone.Tap("btnSearch"), "暂无数据"));
             Do(phone.Tap("Right"));
             Assert.Contains("listview 3 rows", Do(phone.Pull("refresher")));
-            // Cancel (the positive button) clears the flag; the next confirmed delete removes its own row.
+            // A dialog closed by the back key leaves no mark; the next confirmed delete removes its own row.
             Assert.Contains("确定删除【红烧肉】吗？", Do(phone.Hold("listview", 0)));
-            Do(phone.Button(true));
+            Do(phone.Back());
             Do(phone.Hold("listview", 1));
             screen = Do(phone.Button(false));
             Assert.Contains("listview 2 rows", screen);
@@ -157,23 +170,39 @@ namespace Canteen.Tests
         [Fact]
         public void MaterialActivitySearchesAndLongPressDeletes()
         {
+            // The first material added to an empty list joins it.
+            server.Materials.ForEach(x => x.OrganizationId = 2);
             LogIn();
             Do(phone.Check("RadioMe"));
-            Do(phone.Item("MainListView", 4));
-            Assert.Contains("[0] TextView txtPrice \"4.50元/千克\"", Do(phone.Tap("Right")));
+            Toast(phone.Item("MainListView", 4), "暂无数据");
+            Do(phone.Tap("btnAdd"));
+            foreach (var (id, row) in new[] { ("layout0", 1), ("layout4", 0), ("txt_unit", 1) })
+            {
+                Do(phone.Tap(id));
+                Do(phone.Item("listview", row));
+            }
+            Do(phone.Type("txt_name", "土豆"));
+            Do(phone.Type("txt_price", "3.5"));
+            Do(phone.Tap("txt_image"));
+            Do(phone.Button(false));
+            Do(phone.Result(true, Photo()));
+            Assert.Contains("listview 1 rows", Do(phone.Tap("btn_save")));
+            server.Materials.ForEach(x => x.OrganizationId = 1);
+            Assert.Contains("[0] TextView txtPrice \"4.50元/千克\"", Do(phone.Pull("refresher")));
+            Do(phone.Tap("Right"));
             Do(phone.Type("txtKeyword", "鱼"));
-            Toast(phone.Tap("searchButton"), "暂无数据");
+            Assert.Contains("listview 0 rows", Toast(phone.Tap("searchButton"), "暂无数据"));
             Do(phone.Type("txtKeyword", "西"));
             Assert.Contains("listview 1 rows", Do(phone.Tap("searchButton")));
             Do(phone.Tap("Right"));
             Do(phone.Pull("refresher"));
             Assert.Contains("确定删除【大米】吗？", Do(phone.Hold("listview", 0)));
-            Do(phone.Button(true));
+            Do(phone.Back());
             Do(phone.Hold("listview", 2));
             var screen = Do(phone.Button(false));
-            Assert.Contains("listview 3 rows", screen);
+            Assert.Contains("listview 4 rows", screen);
             Assert.DoesNotContain("西红柿", screen);
-            Assert.Equal(new[] { 1, 2, 4 }, server.Materials.Select(x => x.MaterialId));
+            Assert.Equal(new[] { 1, 2, 4, 5 }, server.Materials.Select(x => x.MaterialId));
         }
     }
 }

@@ -79,8 +79,13 @@ namespace Canteen.Tests
             Assert.Contains("GridView 7 rows", Do(phone.Button(false)));
             Do(phone.Tap("NextLayout"));
             Assert.Equal("FeedingCompanyActivity", phone.ActivityName);
-            Do(phone.Tap("Add"));
-            Do(phone.Item("listview", 2));
+            Assert.Contains("listview 1 rows", Do(phone.Tap("Add")));
+            var menus = server.Menus.ToList();
+            server.Menus.Clear();
+            Assert.Contains("listview 0 rows", Do(phone.Pull("refresher")));
+            server.Menus.AddRange(menus);
+            Do(phone.Pull("refresher"));
+            Do(phone.Item("listview", 0));
             Assert.Contains("feeding_company_icon_03", Do(phone.Tap("llComplete")));
             Do(phone.Type("Number", "800"));
             Assert.Equal("请输入营养米饭的单价", Toast(() => phone.Tap("Reported")));
@@ -250,7 +255,7 @@ namespace Canteen.Tests
             Do(phone.Hold("FeedingReadyListView", Row(3)));
             Assert.False(phone.DialogOpen);
             Do(phone.Hold("FeedingReadyListView", Row(1)));
-            Do(phone.Button(true));
+            Do(phone.Back());
             Seed(2).Status = 2;
             Do(phone.Hold("FeedingReadyListView", Row(2)));
             Assert.Equal("已审核通过的上报不能删除", Toast(() => phone.Button(false)));

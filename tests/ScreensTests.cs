@@ -36,7 +36,8 @@ namespace Canteen.Tests
             Assert.Contains("ListItemCaption \"原料管理\"", screen);
             Assert.DoesNotContain("checked", screen);
             Assert.Contains("阳光校餐", Do(phone.Check("RadioHome")));
-            foreach (var tile in new[] { "LibraryLayout:LibraryTypeActivity", "MessageFeedback:MessageFeedbackActivity", "PersonLayout:ProfileActivity" })
+            foreach (var tile in new[] { "LibraryLayout:LibraryTypeActivity", "MessageFeedback:MessageFeedbackActivity", "PersonLayout:ProfileActivity",
+                "FrameFragment_Left:ProfileActivity", "FrameFragment_Right:SettingActivity" })
             {
                 Do(phone.Tap(tile.Split(':')[0]));
                 Assert.Equal(tile.Split(':')[1], phone.ActivityName);

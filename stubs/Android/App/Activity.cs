@@ -48,6 +48,7 @@ namespace Android.App
         public void SetResult(Result resultCode) => SetResult(resultCode, null);
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void Finish() => Host.Device.Finish(this);
+        public void FinishAffinity() => Host.Device.FinishAffinity(this);
         public void OverridePendingTransition(int enterAnim, int exitAnim) { }
         public ICursor ManagedQuery(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) =>
             ContentResolver.Query(uri, projection, selection, selectionArgs, sortOrder);

@@ -118,6 +118,12 @@ namespace Host
             });
         }
 
+        /// <summary>The activity and every one under it finish, the lowest first, so none gets a result.</summary>
+        internal static void FinishAffinity(Activity a)
+        {
+            foreach (var below in Stack.Take(Stack.IndexOf(a) + 1).ToArray()) Finish(below);
+        }
+
         static void Deliver(object requester, int code, Result result, Intent data)
         {
             if (code < 0) return;
