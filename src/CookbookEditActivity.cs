@@ -133,9 +133,9 @@ namespace Canteen.Droid
                     // ingredients; 6 is used by the rows for units.
                     case 1://拍照
                     case 2://图片
-                        // The camera returns no data when it writes to ExtraOutput, so the
+                        // The camera returns no Uri when it writes to ExtraOutput, so the
                         // prepared outputUri is used; the gallery returns the picked uri in data.
-                        uri = data == null ? outputUri : data.Data;
+                        uri = data?.Data ?? outputUri;
                         var path = uri.ToPath();
                         // InSampleSize 4 decodes at a quarter of width and height, e.g. 4000x3000
                         // becomes 1000x750, which keeps memory down. This bitmap is also what gets

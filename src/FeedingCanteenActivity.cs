@@ -367,9 +367,9 @@ namespace Canteen.Droid
                     switch (requestCode)
                     {
                         case 2:
-                            // The camera may return no data when ExtraOutput was given; then the
-                            // photo is at outputUri.
-                            uri = data == null ? outputUri : data.Data;
+                            // The camera may return no data, or no Uri in it, when ExtraOutput was
+                            // given; then the photo is at outputUri.
+                            uri = data?.Data ?? outputUri;
                             var fileInfo = new FileInfo(uri.ToPath());
                             // Only the calendar day is compared, via "yyyy-MM-dd" strings, so any
                             // time on the serving day passes and a photo from the day before is
@@ -386,7 +386,7 @@ namespace Canteen.Droid
                             }
                             break;
                         case 3:
-                            uri = data == null ? outputUri : data.Data;
+                            uri = data?.Data ?? outputUri;
                             var imgFileInfo = new FileInfo(uri.ToPath());
                             if (claimDate.ToString("yyyy-MM-dd").Equals(imgFileInfo.CreationTime.ToString("yyyy-MM-dd")))
                             {

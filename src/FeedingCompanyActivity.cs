@@ -231,9 +231,9 @@ namespace Canteen.Droid
                         case 2:
                         case 3:
                             // The camera writes to the file named by outputUri and may return no
-                            // data intent. In that case the pre-chosen file is used; a gallery
-                            // pick supplies its own Uri.
-                            uri = data == null ? outputUri : data.Data;
+                            // data intent or one with no Uri. In that case the pre-chosen file is
+                            // used; a gallery pick supplies its own Uri.
+                            uri = data?.Data ?? outputUri;
                             var fileInfo = new FileInfo(uri.ToPath());
 
                             // A photo is accepted only if its file creation day, compared as

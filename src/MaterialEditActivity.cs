@@ -308,10 +308,10 @@ namespace Canteen.Droid
                 {
                     case 1:
                     case 2:
-                        // Camera capture with EXTRA_OUTPUT may return no data intent, so the
-                        // pre-chosen outputUri is used. The gallery returns the content URI in
+                        // Camera capture with EXTRA_OUTPUT may return no data intent or one with
+                        // no Uri, so the pre-chosen outputUri is used. The gallery returns the content URI in
                         // data.Data.
-                        uri = data == null ? outputUri : data.Data;
+                        uri = data?.Data ?? outputUri;
                         path = uri.ToPath();
                         // InSampleSize 4 decodes at a quarter of width and height, e.g. 4000x3000
                         // becomes 1000x750, to save memory.

@@ -139,9 +139,9 @@ namespace Canteen.Droid
                         this.ClearCache();
                         this.outputUri2 = this.GetOutputUri();
                         Intent cameraIntent = new Intent("com.android.camera.action.CROP");
-                        // The camera returns no data when it wrote to ExtraOutput, so in that case
+                        // The camera returns no Uri when it wrote to ExtraOutput, so in that case
                         // the capture file outputUri1 is cropped.
-                        cameraIntent.SetDataAndType(data == null ? outputUri1 : data.Data, "image/*");
+                        cameraIntent.SetDataAndType(data?.Data ?? outputUri1, "image/*");
                         cameraIntent.PutExtra("crop", "true");
                         cameraIntent.PutExtra("aspectX", 1);
                         cameraIntent.PutExtra("aspectY", 1);

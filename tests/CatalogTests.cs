@@ -49,6 +49,9 @@ namespace Canteen.Tests
             Assert.Contains("TextView txtUnit \"克/份\"", Do(phone.Item("listview", 3)));
             Toast(phone.Tap("btnSave"), "请上传图片");
             Do(phone.Tap("txtImage"));
+            Do(phone.Button(false));
+            Assert.Contains("txtImage image 16x12", Do(phone.Result(true, Photo())));
+            Do(phone.Tap("txtImage"));
             Do(phone.Button(true));
             Do(phone.Result(true, Photo()));
             var screen = Do(phone.Tap("btnSave"));

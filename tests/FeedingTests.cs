@@ -146,10 +146,10 @@ namespace Canteen.Tests
             Do(phone.Tap("llComplete"));
             Do(phone.Type("txt_qty", "500"));
             Choose("txt_price_unit", 1);
-            foreach (var (file, toast) in new[] { (Photo("now.jpg"), "照片拍摄日期必须与供餐日期一致"), (photo, null) })
+            foreach (var (file, toast, gallery) in new[] { (Photo("now.jpg"), "照片拍摄日期必须与供餐日期一致", false), (photo, null, true) })
             {
                 Do(phone.Tap("txtImage"));
-                Do(phone.Button(true));
+                Do(phone.Button(gallery));
                 Assert.Equal(toast, Toast(() => phone.Result(true, file)));
             }
             var count = server.Claims.Count;

@@ -148,6 +148,7 @@ namespace Host
                     case Android.Provider.MediaStore.ActionImageCapture:
                         if (file == null || output == null) return "the camera needs a FILE and the intent an output";
                         Copy(file, output);
+                        data = new Intent();
                         break;
                     case Intent.ActionGetContent:
                         if (file == null) return "the gallery needs a FILE";
