@@ -70,12 +70,13 @@ namespace Canteen.Droid {
             string selection = "_id =? ";
 
             string path = string.Empty;
-            // Returns an empty string when the MediaStore query yields no cursor.
+            // Returns an empty string when the MediaStore query yields no cursor or no row.
             using (ICursor cursor = Android.App.Application.Context.ContentResolver.Query(Android.Provider.MediaStore.Images.Media.ExternalContentUri, null, selection, new string[] { filePath }, null)) {
                 if (cursor != null) {
                     int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Images.Media.InterfaceConsts.Data);
-                    cursor.MoveToFirst();
-                    path = cursor.GetString(columnIndex);
+                    if (cursor.MoveToFirst()) {
+                        path = cursor.GetString(columnIndex);
+                    }
                 }
             }
 

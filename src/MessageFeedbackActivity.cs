@@ -55,7 +55,7 @@ namespace Canteen.Droid {
             imgSend.Click += FeedbackClick;
 
             // Paging starts at page 1 with 10 items per page. Refresh1 resets PageNum and StartId
-            // to these values, and LoadMore1 advances PageNum.
+            // to these values, and LoadMore1 advances PageNum; a failed load-more rolls it back.
             req1 = new GetMsgInfo.Request {
                 StartId = 0,
                 PageSize = 10,
@@ -88,7 +88,7 @@ namespace Canteen.Droid {
             }
 
             // Only the notice tab loads at start. The feedback tab loads on its first selection in
-            // CheckedChange.
+            // CheckedChange, or when a feedback is sent before that.
             Refresh1(null, EventArgs.Empty);
         }
 
@@ -99,11 +99,11 @@ namespace Canteen.Droid {
 
                     // A newly submitted feedback comes back as JSON in "Model" and is appended to
                     // the end of the list locally, with no refetch. If the feedback tab was never
-                    // loaded, this item creates the adapter.
+                    // loaded, it is loaded now, the new item with the earlier ones.
                     case FEEDBACK:
                         FeedbackInfo model = JsonConvert.DeserializeObject<FeedbackInfo>(data.GetStringExtra("Model"));
                         if (adapter2 == null) {
-                            listview2.Adapter = adapter2 = new Adapter2 { Context = this, DataSource = new List<FeedbackInfo> { model } };
+                            Refresh2(null, EventArgs.Empty);
                         } else {
                             adapter2.DataSource.Add(model);
                             adapter2.NotifyDataSetChanged();
@@ -158,6 +158,7 @@ namespace Canteen.Droid {
             // into the same, now empty, list.
             if (adapter1 != null && adapter1.DataSource != null) {
                 adapter1.DataSource.Clear();
+                adapter1.NotifyDataSetChanged();
             }
             req1.PageNum = 1;
             req1.StartId = 0;
@@ -182,8 +183,10 @@ namespace Canteen.Droid {
             }
             Loading.Hide();
             if (e != null) {
+                if (req1.PageNum > 1) req1.PageNum--;
                 ShowToast(e.Message);
             } else if (response.Result.ResultNum != 1) {
+                if (req1.PageNum > 1) req1.PageNum--;
                 ShowToast(response.Result.ResultDesc);
             } else {
                 switch (response.Result.ResultNum) {
@@ -223,6 +226,7 @@ namespace Canteen.Droid {
         private void Refresh2(object sender, EventArgs e) {
             if (adapter2 != null && adapter2.DataSource != null) {
                 adapter2.DataSource.Clear();
+                adapter2.NotifyDataSetChanged();
             }
             req2.PageNum = 1;
             Loading.Show();
@@ -242,8 +246,10 @@ namespace Canteen.Droid {
             }
             Loading.Hide();
             if (e != null) {
+                if (req2.PageNum > 1) req2.PageNum--;
                 ShowToast(e.Message);
             } else if (response.Result.ResultNum != 1) {
+                if (req2.PageNum > 1) req2.PageNum--;
                 ShowToast(response.Result.ResultDesc);
             } else {
                 switch (response.Result.ResultNum) {

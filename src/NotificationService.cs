@@ -17,7 +17,7 @@ namespace Canteen.Droid
 		////////////////////////////////////////////////////////////////////////////////////////////////
 		static public readonly int ID = 100000;
 
-		private bool inProcess = true;
+		private bool inProcess = false;
 
 		private Handler handler;
 
@@ -69,10 +69,14 @@ namespace Canteen.Droid
 		////////////////////////////////////////////////////////////////////////////////////////////////
 		public override void OnStart(Intent intent, int startId)
 		{
-			// Restarting sets the flag again; each start begins another chain of delayed polls.
-			inProcess = true;
+			// Only the first start begins the chain of delayed polls; a later start finds the flag
+			// set and adds no second chain.
+			if (!inProcess)
+			{
+				inProcess = true;
 
-			LoadMessage();
+				LoadMessage();
+			}
 
 			base.OnStart(intent, startId);
 		}
@@ -154,8 +158,9 @@ namespace Canteen.Droid
 
 				messageService.GetMsg(request, (e, response) =>
 				{
-					// A null response is dropped and the start id stays as it was.
-					if (response == null)
+					// A null response, or one that comes after the service was destroyed, is
+					// dropped and the start id stays as it was.
+					if (response == null || !inProcess)
 						return;
 
 					Message msg = new Message();

@@ -135,8 +135,9 @@ namespace Canteen.Droid
                     case 1:
                     case 2:
                         // Deletes the previous crop file before a new output path is chosen, so
-                        // only one crop is kept at a time.
+                        // only one crop is kept at a time; a deleted crop is no avatar to send.
                         this.ClearCache();
+                        this.uri = null;
                         this.outputUri2 = this.GetOutputUri();
                         Intent cameraIntent = new Intent("com.android.camera.action.CROP");
                         // The camera returns no Uri when it wrote to ExtraOutput, so in that case
@@ -166,11 +167,10 @@ namespace Canteen.Droid
                         break;
 				}
 			}
-			// Any cancelled child activity, including an aborted crop, closes this screen with
-			// Canceled.
+			// Any cancelled child activity, including an aborted crop, sets Canceled as this
+			// screen's result and leaves the screen as it is.
 			if (resultCode == Result.Canceled) {
                 SetResult(Result.Canceled, data);
-				Finish();
 			}
 		}
 		protected override void OnDestroy()

@@ -25,7 +25,7 @@ namespace Canteen.Droid
 		/// Mobile: 11 digits starting with 1, e.g. "13812345678".
 		/// </summary>
 		static readonly string MOBILE = @"^1[0-9][0-9]{9}$";
-		static readonly string EMAIL = @"^([a-zA-Z0-9_\.\-])+\@(([a-zA-Z0-9\-])+\.)+([a-zA-Z0-9]{2,4})+$";
+		static readonly string EMAIL = @"^([a-zA-Z0-9_\.\-])+\@(([a-zA-Z0-9\-])+\.)+([a-zA-Z0-9]{2,})$";
 
 		////////////////////////////////////////////////////////////////////////////////////////////////
 		static public bool Phone(string input)

@@ -145,14 +145,14 @@ namespace Canteen.Droid
 			intent.PutExtra("Name", "CookbookMode");
 			intent.PutExtra("Multiple", true);
 			intent.PutExtra("Ids", Setting.User.FoodMethodCode);
-			intent.PutExtra("Caption", "请选择供餐类型");
+			intent.PutExtra("Caption", "请选择配餐形式");
 			StartActivityForResult(intent, 5);
 			OverridePendingTransition(Resource.Animation.FadeIn, Resource.Animation.FadeOut);
 		}
 
 		/// <summary>
-		/// The checks run in screen order and stop at the first empty field, so only one toast
-		/// shows at a time.
+		/// The checks run in screen order and stop at the first empty field, or a student count
+		/// that is no whole number within int range, so only one toast shows at a time.
 		/// </summary>
 		private void SaveClick(object sender, EventArgs e)
 		{
@@ -176,7 +176,7 @@ namespace Canteen.Droid
 				ShowToast("请输入学校姓名");
 				return;
 			}
-			if (string.IsNullOrEmpty(txtStudents.Text))
+			if (string.IsNullOrEmpty(txtStudents.Text) || !int.TryParse(txtStudents.Text, out var students))
 			{
 				ShowToast("请输入在校学生数");
 				return;
@@ -195,7 +195,6 @@ namespace Canteen.Droid
 			Loading.Show();
 			// Region and meal fields are read from Setting.User, where OnActivityResult already
 			// stored the picks; only name and student count come from the text boxes.
-			// Convert.ToInt32 throws on text that is not a whole number within int range.
 			userService.UpdateOrganization(new UpdateOrganizationInfo.Request
 			{
 				Organization = new OrganizationInfo
@@ -206,7 +205,7 @@ namespace Canteen.Droid
 					OrganizationId = Setting.User.OrganizationId,
 					OrganizationCode = Setting.User.OrganizationCode,
 					OrganizationName = txtName.Text,
-					OrganizationStudents = Convert.ToInt32(txtStudents.Text),
+					OrganizationStudents = students,
 					OrganizationProvinceCode = Setting.User.OrganizationProvinceCode,
 					OrganizationProvinceName = Setting.User.OrganizationProvinceName,
 					OrganizationCityCode = Setting.User.OrganizationCityCode,

@@ -19,17 +19,18 @@ namespace Canteen.Droid
                 if (e.Error != null) callback(e.Error, null);
                 else
                 {
+                    string result;
                     try
                     {
-                        var result = e.Result;
-                        callback(e.Error, result);
+                        result = e.Result;
                         Log.Info(this.GetType().FullName, result);
                     }
                     catch (System.Exception ex)
                     {
                         callback(ex, null);
+                        return;
                     }
-
+                    callback(e.Error, result);
                 }
             };
 
@@ -57,16 +58,17 @@ namespace Canteen.Droid
             {
                 if (callback == null) return;
 
+                T value = default(T);
                 try
                 {
-                    if (e != null)
-                        callback(e, default(T));
-                    else callback(e, JsonConvert.DeserializeObject<T>(result));
+                    if (e == null)
+                        value = JsonConvert.DeserializeObject<T>(result);
                 }
                 catch (Exception ex)
                 {
-                    callback(ex, default(T));
+                    e = ex;
                 }
+                callback(e, value);
             });
         }
 

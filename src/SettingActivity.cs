@@ -83,9 +83,9 @@ namespace Canteen.Droid {
                 // message.
                 if (e.Error == null && !string.IsNullOrEmpty(e.Result)) {
                     var version = JsonConvert.DeserializeObject<VersionModel>(e.Result);
-                    // VersionName must parse as a number; for example "1.2" becomes 1.2f and is
-                    // compared with the server's Code.
-                    var local = Convert.ToSingle(PackageManager.GetPackageInfo(PackageName, Android.Content.PM.PackageInfoFlags.Activities).VersionName);
+                    // VersionName must parse as a number with a '.' whatever the device's locale; for
+                    // example "1.2" becomes 1.2f and is compared with the server's Code.
+                    var local = Convert.ToSingle(PackageManager.GetPackageInfo(PackageName, Android.Content.PM.PackageInfoFlags.Activities).VersionName, System.Globalization.CultureInfo.InvariantCulture);
                     if (version.Code > local) {
                         var msg = new StringBuilder();
                         msg.AppendFormat("当前版本：{0}", local.ToString("0.0"));

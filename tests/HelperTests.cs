@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using Canteen.Droid;
 using Canteen.Droid.Libs;
 using Xunit;
@@ -16,6 +18,10 @@ namespace Canteen.Tests
             Assert.False(Regular.Phone("12-123"));
             Assert.True(Regular.Email("a.b@c.com"));
             Assert.False(Regular.Email("a@b"));
+            // A long last label followed by a character that fails is refused at once.
+            var email = Task.Run(() => Regular.Email("li@mail." + new string('a', 60) + "!"));
+            Assert.True(email.Wait(TimeSpan.FromSeconds(5)));
+            Assert.False(email.Result);
         }
 
         [Fact]

@@ -37,6 +37,25 @@ namespace Canteen.Tests
         }
 
         [Fact]
+        public void FeedbackSentFirstJoinsTheEarlierOnesAndRefreshesEmptyTheLists()
+        {
+            LogIn();
+            Do(phone.Tap("MessageFeedback"));
+            Do(phone.Tap("imgSend"));
+            Do(phone.Type("txt_title", "菜单太少"));
+            Do(phone.Type("txt_content", "希望增加菜谱模板"));
+            Do(phone.Tap("btn_feedback"));
+            var screen = Do(phone.Check("radFilter2"));
+            Assert.Contains("listview2 3 rows", screen);
+            Assert.Contains("[0] TextView txtCaption \"菜单太少\"", screen);
+            server.Feedback.Clear();
+            Assert.Contains("listview2 0 rows", Do(phone.Pull("refresher2")));
+            Do(phone.Check("radFilter1"));
+            server.Messages.Clear();
+            Assert.Contains("listview1 0 rows", Do(phone.Pull("refresher1")));
+        }
+
+        [Fact]
         public void EmptyNoticeAndFeedbackListsSaySo()
         {
             server.Messages.Clear();
