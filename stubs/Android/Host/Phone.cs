@@ -56,13 +56,14 @@ namespace Host
         Dialog OpenDialog => Device.Dialogs.LastOrDefault(d => d.IsShowing && (d.Context == Device.Top || !(d.Context is Activity)));
 
         /// <summary>The view named ID (the open dialog first, then the activity): `NAME` by id, `NAME#K` the K-th view
-        /// with that id (rows repeating ids), or, for a view without an id (a calendar day), its text.</summary>
+        /// with that id (rows repeating ids), or, for a view without an id (a calendar day), its text (`#K`: the K-th
+        /// view with no text, a blank calendar cell).</summary>
         string On<T>(string id, Func<T, string> action) where T : View => Act(() =>
         {
             var name = id.Split('#');
             var n = Ids.Find(name[0]);
             var k = name.Length > 1 && int.TryParse(name[1], out var i) ? i : 0;
-            Func<View, bool> match = v => n != 0 ? v.Id == n : v is TextView t && t.Text == id;
+            Func<View, bool> match = v => n != 0 ? v.Id == n : v is TextView t && t.Text == name[0];
             var view = Visible(OpenDialog?.HostContent).Where(match).Skip(k).FirstOrDefault()
                 ?? Visible(Device.Top?.Content).Where(match).Skip(k).FirstOrDefault();
             if (view == null) return "no view " + id + " on the screen";
