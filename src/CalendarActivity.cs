@@ -98,7 +98,7 @@ namespace Canteen.Droid {
                     tv.ContentDescription = caltime.AddDays(day).ToString("yyyy-MM-dd");
 
                     // A cell gets a date only when its column matches that date's weekday. This
-                    // leaves blank cells before the 1st and after the last day.
+                    // leaves blank cells before the 1st and after the last day, which take no taps.
                     if (j == dayofweek && lastDate.Equals(thisDate)) {
                         ClaimInfo model = null;
                         // A claim matches the day if its ClaimDate is that date or its
@@ -138,13 +138,13 @@ namespace Canteen.Droid {
                                 tv.SetBackgroundResource(Resource.Mipmap.FeedingUnSet);
                             }
                         }
+                        tv.Click += TvOnClick;
                         day++;
                         lastDate = caltime.AddDays(day).Year * 12 + caltime.AddDays(day).Month;
                     } else {
                         tv.Text = "";
                         tv.SetBackgroundResource(Resource.Mipmap.FeedingUnSet);
                     }
-                    tv.Click += TvOnClick;
                     tableRow.AddView(tv);
                 }
                 calMain.AddView(tableRow);

@@ -126,6 +126,7 @@ namespace Canteen.Droid {
             // into the empty list instead of creating a new adapter.
             if (adapter != null && adapter.DataSource != null) {
                 adapter.DataSource.Clear();
+                adapter.NotifyDataSetChanged();
             }
             request.PageNum = 1;
             Loading.Show();
@@ -133,8 +134,8 @@ namespace Canteen.Droid {
         }
 
         private void LoadMore() {
-            // PageNum is advanced before the call and not rolled back on failure or an empty page,
-            // so the next LoadMore asks for the page after it.
+            // PageNum is advanced before the call; RefreshCompleted rolls it back on failure, and
+            // an empty page keeps it.
             request.PageNum += 1;
             Loading.Show();
             feedingService.GetClaimReport(request, RefreshCompleted);
@@ -149,11 +150,13 @@ namespace Canteen.Droid {
 
             Loading.Hide();
             if (e != null) {
+                if (request.PageNum > 1) request.PageNum--;
                 ShowToast(e.Message);
                 return;
             }
 
             if (response.Result.ResultNum != (int)EnumResult.Success) {
+                if (request.PageNum > 1) request.PageNum--;
                 ShowToast(response.Result.ResultDesc);
                 return;
             }

@@ -236,8 +236,8 @@ namespace Canteen.Droid
 
         void LoadMore()
         {
-            // The page number is advanced before the fetch and is not rolled back if the call
-            // fails or returns nothing.
+            // The page number is advanced before the fetch. RefreshCompleted rolls it back if the
+            // call fails, and keeps it if the page comes back empty.
             request.PageNum++;
             this.Loading.Show();
             this.feedingService.GetClaim(request, RefreshCompleted);
@@ -256,11 +256,13 @@ namespace Canteen.Droid
 
             if (e != null)
             {
+                if (request.PageNum > 1) request.PageNum--;
                 this.ShowToast(e.Message);
                 return;
             }
             else if (response.Result.ResultNum != 1)
             {
+                if (request.PageNum > 1) request.PageNum--;
                 this.ShowToast(response.Result.ResultDesc);
                 return;
             }

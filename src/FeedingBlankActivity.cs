@@ -132,8 +132,9 @@ namespace Canteen.Droid
                 return;
             }
 
-            // With no model this creates a new record with a fresh Guid. Otherwise the loaded
-            // record is updated, which keeps its ClaimId and ClaimGuid.
+            // With no model this creates a new record with a fresh Guid. Otherwise the model is
+            // refreshed: a record the server holds (nonzero ClaimId) is updated, which keeps its
+            // ClaimId and ClaimGuid, and one whose add failed is added again.
             if (Model == null)
             {
                 this.Model = new ClaimInfo()
@@ -159,7 +160,7 @@ namespace Canteen.Droid
                 this.Model.Longitude = Setting.Location.content.point.x;
                 this.Model.Latitude = Setting.Location.content.point.y;
 
-                isUpdate = true;
+                isUpdate = this.Model.ClaimId != 0;
             }
 
             this.Loading.Show();

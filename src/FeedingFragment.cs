@@ -117,6 +117,8 @@ namespace Canteen.Droid
 			base.OnDestroy ();
 			if (alertDialog1 != null)
 				alertDialog1.Dismiss ();
+			if (alertDialog2 != null)
+				alertDialog2.Dismiss ();
 		}
 
 		void NotifyDataSetChanged (Android.Net.Uri uri)
@@ -227,7 +229,7 @@ namespace Canteen.Droid
 			}
 			var intent = new Intent (Activity, typeof(ParameterActivity));
 			intent.PutExtra ("Key", modeCode);
-			intent.PutExtra ("Caption", "请选择供餐类型");
+			intent.PutExtra ("Caption", "请选择供餐方式");
 			intent.PutExtra ("Json", modeJson);
 			StartActivityForResult (intent, 2);
 			this.Activity.OverridePendingTransition (Resource.Animation.SlideInRight, Resource.Animation.SlideOutLeft);

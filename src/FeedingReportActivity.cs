@@ -434,7 +434,7 @@ namespace Canteen.Droid
             var intent = new Intent(this, typeof(ParameterActivity));
             intent.PutExtra("Name", "CookbookMode");
             intent.PutExtra("Key", this.modeCode);
-            intent.PutExtra("Caption", "请选择供餐类型");
+            intent.PutExtra("Caption", "请选择供餐方式");
             this.StartActivityForResult(intent, 2);
             OverridePendingTransition(Resource.Animation.slide_in_right, Resource.Animation.slide_out_left);
         }
@@ -487,9 +487,8 @@ namespace Canteen.Droid
                     return;
                 }
 
-                // int.Parse throws on text that is not a whole number, and zero or negative diners
-                // are rejected.
-                if (int.Parse(this.txtNumber.Text) < 1)
+                // Text that is not a whole number, and zero or negative diners, are rejected.
+                if (!int.TryParse(this.txtNumber.Text, out var diners) || diners < 1)
                 {
                     ShowToast("请正确输入用餐人数");
                     return;

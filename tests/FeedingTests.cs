@@ -196,8 +196,11 @@ namespace Canteen.Tests
             Assert.Null(AddPhoto("gridview", 0, Shot(day, "day.jpg")));
             Choose("txtTypeSelect", 0);
             Choose("txtModeSelect", 1);
-            Do(phone.Type("txtNumber", "0"));
-            Assert.Equal("请正确输入用餐人数", Toast(() => phone.Tap("txtNext")));
+            foreach (var number in new[] { "0", "1.5", "3000000000" })
+            {
+                Do(phone.Type("txtNumber", number));
+                Assert.Equal("请正确输入用餐人数", Toast(() => phone.Tap("txtNext")));
+            }
             Do(phone.Type("txtNumber", "10"));
             Assert.Equal("请至少上传2张图片", Toast(() => phone.Tap("txtNext")));
             for (int i = 1; i < 7; i++) AddPhoto("gridview", i, Shot(day, "day.jpg"));
@@ -219,6 +222,10 @@ namespace Canteen.Tests
                 Assert.Equal(toast, Toast(() => phone.Tap("btnReport")));
             }
             Do(phone.Type("txtContent", "停水"));
+            var sessions = server.Sessions.ToList();
+            server.Sessions.Clear();
+            Assert.Equal("登录已失效，请重新登录", Toast(() => phone.Tap("btnReport")));
+            foreach (var session in sessions) server.Sessions.Add(session.Key, session.Value);
             Assert.Equal("上报成功", Toast(() => phone.Tap("btnReport")));
             Assert.Contains($"[0] TextView txtDate \"{Today.AddDays(-3):yyyy-MM-dd} 至 {Today.AddDays(-2):yyyy-MM-dd}\"", phone.Screen());
             var claim = server.Claims.Last();
@@ -276,6 +283,17 @@ namespace Canteen.Tests
             Assert.Contains("FeedingReadyListView 12 rows", Do(phone.More("FeedingReadyListView")));
             Assert.Equal("没有更多的数据", Toast(() => phone.More("FeedingReadyListView")));
             Assert.Contains("FeedingReadyListView 10 rows", Do(phone.Pull("Refresher")));
+            var sessions = server.Sessions.ToList();
+            server.Sessions.Clear();
+            Assert.Equal("登录已失效，请重新登录", Toast(() => phone.More("FeedingReadyListView")));
+            foreach (var session in sessions) server.Sessions.Add(session.Key, session.Value);
+            // A new report adds a row, so the end of the list loads again: the page that failed.
+            Do(phone.Tap("btnBlank"));
+            Pick("btnDate", Today);
+            Pick("btnEndDate", Today);
+            Do(phone.Type("txtContent", "停水"));
+            Do(phone.Tap("btnReport"));
+            Assert.Contains($"\"{Today.AddDays(-37):yyyy-MM-dd}\"", Do(phone.More("FeedingReadyListView")));
             server.Claims.Clear();
             Assert.Equal("暂无数据", Toast(() => phone.Pull("Refresher")));
             Assert.Contains("FeedingReadyListView 0 rows", phone.Screen());
@@ -305,7 +323,12 @@ namespace Canteen.Tests
             Assert.Contains($"TextView \"{end.Day}\" bg FeedingAbsent", screen);
             Assert.Contains(Today.AddMonths(-1).ToString("yyyy年MM月"), Do(phone.Tap("img_left")));
             Do(phone.Tap("img_right"));
-            Assert.Contains(Today.AddMonths(1).ToString("yyyy年MM月"), Do(phone.Tap("img_right")));
+            screen = Do(phone.Tap("img_right"));
+            Assert.Contains(Today.AddMonths(1).ToString("yyyy年MM月"), screen);
+            // A blank cell before the 1st or after the last day opens nothing (a month without one is followed by one with).
+            if (!screen.Contains("TextView bg FeedingUnSet")) Do(phone.Tap("img_right"));
+            Assert.Equal("#1 does nothing on a tap", phone.Tap("#1"));
+            Assert.Equal("CalendarActivity", phone.ActivityName);
         }
 
         [Fact]
@@ -318,6 +341,12 @@ namespace Canteen.Tests
             foreach (var name in new[] { "市辖区", "东城区", "实验小学" })
                 Assert.Contains($"[0] TextView ListItemCaption \"{name}\"", Do(phone.Item("MainListView", 0)));
             Assert.Contains($"\"{Seed(1).ClaimDate:yyyy-MM-dd} 午餐 820人\"", Do(phone.Item("MainListView", 0)));
+            var claims = server.Claims.ToList();
+            server.Claims.Clear();
+            Assert.Equal("暂无数据", Toast(() => phone.Pull("MainRefresher")));
+            Assert.Contains("MainListView 0 rows", phone.Screen());
+            server.Claims.AddRange(claims);
+            Assert.Contains("MainListView 4 rows", Do(phone.Pull("MainRefresher")));
             Do(phone.Item("MainListView", Row(1)));
             Assert.Equal("FeedingReportActivity", phone.ActivityName);
             Assert.Contains("txt_qty \"820\"", Do(phone.Tap("txtNext")));
