@@ -121,53 +121,66 @@ namespace Canteen.Droid
             // call goes back through RunOnUiThread because it shows results on screen.
             Task.Factory.StartNew(() =>
             {
-                foreach (var img in Model.ClaimImg)
+                try
                 {
-                    // Images already marked "Url" or "Base64" are sent as they are; every other
-                    // image is read from its local Path and sent inline as Base64.
-                    if (img.UploadMethod == null)
+                    foreach (var img in Model.ClaimImg)
                     {
-                        using (var ms = new MemoryStream())
+                        // Images already marked "Url" or "Base64" are sent as they are; every other
+                        // image is read from its local Path and sent inline as Base64.
+                        if (img.UploadMethod == null)
                         {
-                            // InSampleSize 4 decodes at a quarter of the width and height, about
-                            // 1/16 of the pixels: a 4000x3000 photo becomes 1000x750 before the
-                            // JPEG quality-50 step.
-                            var bmp = img.Path.Rotate(new BitmapFactory.Options { InSampleSize = 4 });
-                            bmp.Compress(Bitmap.CompressFormat.Jpeg, 50, ms);
-                            var byteArray = ms.ToArray();
-                            img.UploadMethod = "Base64";
-                            // A fresh GUID name keeps uploaded file names from colliding.
-                            img.ImageName = string.Format("{0}.jpg", Guid.NewGuid());
-                            img.ImageData = Convert.ToBase64String(byteArray);
-                            bmp.Recycle();
+                            using (var ms = new MemoryStream())
+                            {
+                                // InSampleSize 4 decodes at a quarter of the width and height, about
+                                // 1/16 of the pixels: a 4000x3000 photo becomes 1000x750 before the
+                                // JPEG quality-50 step.
+                                var bmp = img.Path.Rotate(new BitmapFactory.Options { InSampleSize = 4 });
+                                bmp.Compress(Bitmap.CompressFormat.Jpeg, 50, ms);
+                                var byteArray = ms.ToArray();
+                                img.UploadMethod = "Base64";
+                                // A fresh GUID name keeps uploaded file names from colliding.
+                                img.ImageName = string.Format("{0}.jpg", Guid.NewGuid());
+                                img.ImageData = Convert.ToBase64String(byteArray);
+                                bmp.Recycle();
+                            }
                         }
                     }
-                }
-                foreach (var menu in Model.Menus)
-                {
-                    // Only dishes that have a local photo and no image object yet get one built
-                    // here; dishes without a photo are sent with MenuImg left null.
-                    if (menu.MenuImg == null && !string.IsNullOrEmpty(menu.Path))
+                    foreach (var menu in Model.Menus)
                     {
-                        using (var ms = new MemoryStream())
+                        // Only dishes that have a local photo and no image object yet get one built
+                        // here (choosing a new photo clears the old object); dishes without a photo
+                        // are sent with MenuImg left null.
+                        if (menu.MenuImg == null && !string.IsNullOrEmpty(menu.Path))
                         {
-                            var bmp = menu.Path.Rotate(new BitmapFactory.Options { InSampleSize = 4 });
-                            bmp.Compress(Bitmap.CompressFormat.Jpeg, 50, ms);
-                            var byteArray = ms.ToArray();
-                            menu.MenuImg = new UploadImageInfo { UploadMethod = "Base64", ImageName = string.Format("{0}.jpg", Guid.NewGuid()), ImageData = Convert.ToBase64String(byteArray) };
-                            bmp.Recycle();
+                            using (var ms = new MemoryStream())
+                            {
+                                var bmp = menu.Path.Rotate(new BitmapFactory.Options { InSampleSize = 4 });
+                                bmp.Compress(Bitmap.CompressFormat.Jpeg, 50, ms);
+                                var byteArray = ms.ToArray();
+                                menu.MenuImg = new UploadImageInfo { UploadMethod = "Base64", ImageName = string.Format("{0}.jpg", Guid.NewGuid()), ImageData = Convert.ToBase64String(byteArray) };
+                                bmp.Recycle();
+                            }
                         }
                     }
+                    RunOnUiThread(() =>
+                    {
+                        // The "Editor" extra decides between update and add, and with it which
+                        // ReportedCompleted overload receives the response.
+                        if (Intent.GetBooleanExtra("Editor", false))
+                            feedingService.UpdateClaim(new UpdateClaimInfo.Request { Claim = Model }, ReportedCompleted);
+                        else
+                            feedingService.AddClaim(new AddClaimInfo.Request { Claim = Model }, ReportedCompleted);
+                    });
                 }
-                RunOnUiThread(() =>
+                catch (Exception ex)
                 {
-                    // The "Editor" extra decides between update and add, and with it which
-                    // ReportedCompleted overload receives the response.
-                    if (Intent.GetBooleanExtra("Editor", false))
-                        feedingService.UpdateClaim(new UpdateClaimInfo.Request { Claim = Model }, ReportedCompleted);
-                    else
-                        feedingService.AddClaim(new AddClaimInfo.Request { Claim = Model }, ReportedCompleted);
-                });
+                    // A photo that cannot be read or decoded ends the submit like a failed call.
+                    RunOnUiThread(() =>
+                    {
+                        Loading.Hide();
+                        ShowToast(ex.Message, ToastLength.Short);
+                    });
+                }
             });
         }
 
@@ -308,15 +321,16 @@ namespace Canteen.Droid
 
             void ImageClick(object sender, EventArgs e)
             {
-                // Clickable marks this row as the one waiting for the camera or gallery result, so
-                // the activity forwards the result here.
-                Clickable = true;
                 if (alertDialog == null)
                 {
                     Setting.CreateImageFolder();
                     this.alertDialog = new AlertDialog.Builder(Context).SetTitle("上传图片").SetMessage("请选择上传方式")
                         .SetNegativeButton("拍照", (t, s) =>
                         {
+                            // Clickable marks this row as the one waiting for the camera or gallery
+                            // result, so the activity forwards the result here; it is set only once
+                            // a request is made, so a dismissed dialog leaves no row waiting.
+                            Clickable = true;
                             // The output file is created once per row and reused for later shots
                             // from the same row.
                             if (outputUri == null)
@@ -331,6 +345,7 @@ namespace Canteen.Droid
                         })
                         .SetPositiveButton("相册", (t, s) =>
                         {
+                            Clickable = true;
                             Intent intent = new Intent();
                             intent.SetType("image/*");
                             intent.SetAction(Intent.ActionGetContent);
@@ -348,7 +363,8 @@ namespace Canteen.Droid
                     // An empty box is stored as 0, which submit then rejects.
                     Model.MenuQty = 0; return;
                 }
-                Model.MenuQty = Convert.ToInt32((sender as EditText).Text);
+                // Text that is not an integer counts as 0 too.
+                Model.MenuQty = int.TryParse(txtQty.Text, out var value) ? value : 0;
             }
 
             public override void OnActivityResult(int requestCode, Result resultCode, Intent data)
@@ -377,6 +393,8 @@ namespace Canteen.Droid
                             if (claimDate.ToString("yyyy-MM-dd").Equals(fileInfo.CreationTime.ToString("yyyy-MM-dd")))
                             {
                                 Model.Path = uri.ToPath();
+                                // The new photo replaces any image encoded or loaded before.
+                                Model.MenuImg = null;
                                 txtImage.SetBitmap(Model.Path, new BitmapFactory.Options { InSampleSize = 4 });
                             }
                             else
@@ -391,6 +409,8 @@ namespace Canteen.Droid
                             if (claimDate.ToString("yyyy-MM-dd").Equals(imgFileInfo.CreationTime.ToString("yyyy-MM-dd")))
                             {
                                 Model.Path = uri.ToPath();
+                                // The new photo replaces any image encoded or loaded before.
+                                Model.MenuImg = null;
                                 txtImage.SetBitmap(Model.Path, new BitmapFactory.Options { InSampleSize = 4 });
                             }
                             else
@@ -453,10 +473,11 @@ namespace Canteen.Droid
                     var txtPriceQty = sender as EditText;
                     if (string.IsNullOrEmpty(txtPriceQty.Text))
                     {
-                        // An empty price box counts as 0.
+                        // An empty price box counts as 0, and so does text that does not parse,
+                        // such as a lone ".".
                         Model.MaterialPrice = 0; return;
                     }
-                    Model.MaterialPrice = Convert.ToDecimal((sender as EditText).Text);
+                    Model.MaterialPrice = decimal.TryParse(txtPriceQty.Text, out var value) ? value : 0;
                 }
 
                 void WeightChanged(object sender, TextChangedEventArgs e)
@@ -466,7 +487,7 @@ namespace Canteen.Droid
                     {
                         Model.MaterialQty = 0; return;
                     }
-                    Model.MaterialQty = Convert.ToDecimal((sender as EditText).Text);
+                    Model.MaterialQty = decimal.TryParse(txtPriceQty.Text, out var value) ? value : 0;
                 }
 
                 void UnitClick(object sender, EventArgs e)
@@ -478,9 +499,8 @@ namespace Canteen.Droid
                     Parent.Clickable = Clickable = true;
                     var intent = new Intent(Context, typeof(ParameterActivity));
                     intent.PutExtra("Name", "Units");
-                    // The picker is always preselected with the weight unit, even when the price
-                    // unit was tapped.
-                    intent.PutExtra("Key", Model.MaterialQtyMeasure);
+                    // The picker is preselected with the unit of the box that was tapped.
+                    intent.PutExtra("Key", requestCode == 4 ? Model.MaterialPriceMeasure : Model.MaterialQtyMeasure);
                     intent.PutExtra("Caption", "请选择单位");
                     Context.StartActivityForResult(intent, requestCode);
                     Context.OverridePendingTransition(Resource.Animation.AnimActivitySlideInRight, Resource.Animation.AnimActivityNull);

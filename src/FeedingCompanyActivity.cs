@@ -132,10 +132,6 @@ namespace Canteen.Droid
 
             private void ImageClick(object sender, EventArgs e)
             {
-                // Marks this row as the one that should receive the activity result for the camera
-                // or gallery request.
-                Clickable = true;
-
                 // The dialog is built once per row and reused on later taps. The image folder is
                 // created before the first camera capture needs it.
                 if (alertDialog == null)
@@ -147,6 +143,11 @@ namespace Canteen.Droid
                                                  .SetMessage("请选择上传方式")
                                                  .SetNegativeButton("拍照", delegate
                                                  {
+                                                     // Marks this row as the one that should receive
+                                                     // the activity result, only once a request is
+                                                     // made: a dismissed dialog leaves no row waiting.
+                                                     Clickable = true;
+
                                                      // The file name is generated once per row, so
                                                      // retaking a photo from the same row overwrites the
                                                      // same file.
@@ -163,6 +164,7 @@ namespace Canteen.Droid
                                                  })
                                                  .SetPositiveButton("相册", delegate
                                                  {
+                                                     Clickable = true;
                                                      var intent = new Intent();
                                                      intent.SetType("image/*");
                                                      intent.SetAction(Intent.ActionGetContent);
@@ -184,10 +186,9 @@ namespace Canteen.Droid
                 }
                 else
                 {
-                    // Convert.ToInt32 throws on text that is not an integer or that overflows
-                    // Int32. An empty field stores 0, which SubmitData rejects as a missing
-                    // quantity.
-                    Model.MenuQty = Convert.ToInt32((sender as EditText).Text);
+                    // Text that is not an integer (or overflows Int32) stores 0, as an empty field
+                    // does, which SubmitData rejects as a missing quantity.
+                    Model.MenuQty = int.TryParse(editText.Text, out var value) ? value : 0;
                 }
             }
 
@@ -201,9 +202,10 @@ namespace Canteen.Droid
                 }
                 else
                 {
-                    // Parsing uses the current culture's decimal separator. An empty field becomes
-                    // 0, which SubmitData reports as a missing price.
-                    Model.MenuRealPrice = Convert.ToDecimal((sender as EditText).Text);
+                    // Parsing uses the current culture's decimal separator. An empty field, or text
+                    // that does not parse such as a lone ".", becomes 0, which SubmitData reports
+                    // as a missing price.
+                    Model.MenuRealPrice = decimal.TryParse(editText.Text, out var value) ? value : 0;
                 }
             }
 
@@ -242,6 +244,8 @@ namespace Canteen.Droid
                             if (claimDate.ToString("yyyy-MM-dd").Equals(fileInfo.CreationTime.ToString("yyyy-MM-dd")))
                             {
                                 Model.Path = uri.ToPath();
+                                // The new photo replaces any image encoded or loaded before.
+                                Model.MenuImg = null;
                                 // InSampleSize 4 decodes at a quarter of the width and height, so
                                 // a 4000x3000 photo previews as 1000x750.
                                 txtImage.SetBitmap(Model.Path, new BitmapFactory.Options { InSampleSize = 4 });
@@ -309,7 +313,7 @@ namespace Canteen.Droid
                     }
                     else
                     {
-                        Model.MaterialQty = Convert.ToDecimal((sender as EditText).Text);
+                        Model.MaterialQty = decimal.TryParse(editText.Text, out var value) ? value : 0;
                     }
                 }
 
@@ -512,6 +516,11 @@ namespace Canteen.Droid
         {
             base.OnDestroy();
 
+            if (alertConfirm != null)
+            {
+                alertConfirm.Dismiss();
+            }
+
             // Dismisses each row's dialog so it is not left attached to a destroyed window.
             bindings.Bindings.ForEach(m => m.OnDestroy());
         }
@@ -583,77 +592,92 @@ namespace Canteen.Droid
             // back on the UI thread.
             Task.Factory.StartNew(() =>
             {
-                foreach (var m in Model.ClaimImg)
+                try
                 {
-                    // Images already marked Url or Base64 are sent as they are. Each local image is
-                    // downsampled by 4, saved as JPEG at quality 50, and sent as Base64 under a
-                    // new random name.
-                    if (m.UploadMethod == null)
+                    foreach (var m in Model.ClaimImg)
                     {
-                        using (var stream = new MemoryStream())
+                        // Images already marked Url or Base64 are sent as they are. Each local image is
+                        // downsampled by 4, saved as JPEG at quality 50, and sent as Base64 under a
+                        // new random name.
+                        if (m.UploadMethod == null)
                         {
-                            var bitmap = m.Path.Rotate(new BitmapFactory.Options { InSampleSize = 4 });
+                            using (var stream = new MemoryStream())
+                            {
+                                var bitmap = m.Path.Rotate(new BitmapFactory.Options { InSampleSize = 4 });
 
-                            bitmap.Compress(Bitmap.CompressFormat.Jpeg, 50, stream);
-                            
-                            byte[] bitmapData = stream.ToArray();
+                                bitmap.Compress(Bitmap.CompressFormat.Jpeg, 50, stream);
+                                
+                                byte[] bitmapData = stream.ToArray();
 
-                            m.UploadMethod = "Base64";
-                            m.ImageName = string.Format("{0}.jpg", Guid.NewGuid());
-                            m.ImageData = Convert.ToBase64String(bitmapData);
-                            bitmap.Recycle();
+                                m.UploadMethod = "Base64";
+                                m.ImageName = string.Format("{0}.jpg", Guid.NewGuid());
+                                m.ImageData = Convert.ToBase64String(bitmapData);
+                                bitmap.Recycle();
+                            }
                         }
                     }
-                }
 
-                foreach (var m in Model.Menus)
-                {
-                    // A dish that already has MenuImg is not re-encoded. This also means a repeat
-                    // submit after a confirmation prompt reuses the encoding from the first pass.
-                    if (m.MenuImg == null)
-					{
-						if (! string.IsNullOrEmpty(m.Path))
+                    foreach (var m in Model.Menus)
+                    {
+                        // A dish that already has MenuImg is not re-encoded. This also means a repeat
+                        // submit after a confirmation prompt reuses the encoding from the first pass,
+                        // unless a new photo was chosen since, which clears MenuImg.
+                        if (m.MenuImg == null)
 						{
-	                        using (var stream = new MemoryStream())
-	                        {
-								var bitmap = m.Path.Rotate(new BitmapFactory.Options { InSampleSize = 4 });
+							if (! string.IsNullOrEmpty(m.Path))
+							{
+		                        using (var stream = new MemoryStream())
+		                        {
+									var bitmap = m.Path.Rotate(new BitmapFactory.Options { InSampleSize = 4 });
 
-								bitmap.Compress(Bitmap.CompressFormat.Jpeg, 50, stream);
+									bitmap.Compress(Bitmap.CompressFormat.Jpeg, 50, stream);
 
-								byte[] bitmapData = stream.ToArray();
+									byte[] bitmapData = stream.ToArray();
 
-	                            m.MenuImg = new UploadImageInfo
-	                            {
-	                                UploadMethod = "Base64",
-	                                ImageName = string.Format("{0}.jpg", Guid.NewGuid()),
-	                                ImageData = Convert.ToBase64String(bitmapData),
-	                            };
+		                            m.MenuImg = new UploadImageInfo
+		                            {
+		                                UploadMethod = "Base64",
+		                                ImageName = string.Format("{0}.jpg", Guid.NewGuid()),
+		                                ImageData = Convert.ToBase64String(bitmapData),
+		                            };
 
-								bitmap.Recycle();
-	                        }
-						}
+									bitmap.Recycle();
+		                        }
+							}
+                        }
                     }
+
+                    RunOnUiThread(() =>
+                    {
+                        // The Editor flag chooses between updating an existing claim and adding a new
+                        // one. Both paths end in a ReportedCompleted overload.
+                        if (Intent.GetBooleanExtra("Editor", false))
+                        {
+                            feedingService.UpdateClaim(new UpdateClaimInfo.Request 
+                            {
+                                 Claim = Model
+                            }, ReportedCompleted);
+                        }
+                        else
+                        {
+                            feedingService.AddClaim(new AddClaimInfo.Request 
+                            {
+                                 Claim = Model
+                            }, ReportedCompleted);
+                        }
+                    });
                 }
-
-                RunOnUiThread(() =>
+                catch (Exception e)
                 {
-                    // The Editor flag chooses between updating an existing claim and adding a new
-                    // one. Both paths end in a ReportedCompleted overload.
-                    if (Intent.GetBooleanExtra("Editor", false))
+                    // A photo that cannot be read or decoded ends the submit like a failed call:
+                    // the loading indicator is hidden and the error is shown.
+                    RunOnUiThread(() =>
                     {
-                        feedingService.UpdateClaim(new UpdateClaimInfo.Request 
-                        {
-                             Claim = Model
-                        }, ReportedCompleted);
-                    }
-                    else
-                    {
-                        feedingService.AddClaim(new AddClaimInfo.Request 
-                        {
-                             Claim = Model
-                        }, ReportedCompleted);
-                    }
-                });
+                        Loading.Hide();
+
+                        ShowToast(e.Message, ToastLength.Short);
+                    });
+                }
             });
         }
 

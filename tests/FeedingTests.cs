@@ -84,23 +84,51 @@ namespace Canteen.Tests
             server.Menus.Clear();
             Assert.Contains("listview 0 rows", Do(phone.Pull("refresher")));
             server.Menus.AddRange(menus);
+            server.Menus.Add(new MenuInfo { MenuId = 9, OrganizationId = 1, FoodMethodCode = "Business", MenuTypeCode = "Soup", MenuName = "紫菜汤", Items = new System.Collections.Generic.List<MenuDetailInfo>() });
             Do(phone.Pull("refresher"));
             Do(phone.Item("listview", 0));
+            Do(phone.Item("listview", 1));
             Assert.Contains("feeding_company_icon_03", Do(phone.Tap("llComplete")));
+            // A lone decimal point in a count, a price or a weight counts as 0.
+            foreach (var box in new[] { "Number", "Amount", "Number#1" })
+                Assert.DoesNotContain("app error", Do(phone.Type(box, ".")));
+            Do(phone.Type("Number#1", "100"));
             Do(phone.Type("Number", "800"));
+            Do(phone.Type("Number#2", "800"));
+            Do(phone.Type("Amount#1", "0.5"));
             Assert.Equal("请输入营养米饭的单价", Toast(() => phone.Tap("Reported")));
             Do(phone.Type("Amount", "1.5"));
+            // A photo dialog closed without a choice leaves no dish waiting: the photo goes to the dish that asked.
+            Do(phone.Tap("Image"));
+            Do(phone.Back());
+            Do(phone.Tap("Image#1"));
+            Do(phone.Button(false));
+            Do(phone.Result(true, photo));
             Do(phone.Tap("Image"));
             Do(phone.Button(false));
             Do(phone.Result(true, photo));
-            Assert.Equal("上报成功", Toast(() => phone.Tap("Reported")));
+            // A photo changed after the server's confirmation prompt is the one sent.
+            Seed(3).ClaimDate = Seed(3).ClaimEndDate = Today;
+            Assert.Contains("已经上报过早餐", Do(phone.Tap("Reported")));
+            Do(phone.Button(true));
+            var big = Path.Combine(data, "big.jpg");
+            using (var b = new System.Drawing.Bitmap(128, 96)) b.Save(big, System.Drawing.Imaging.ImageFormat.Jpeg);
+            Do(phone.Tap("Image"));
+            Do(phone.Button(false));
+            Do(phone.Result(true, big));
+            Do(phone.Tap("Reported"));
+            Assert.Equal("上报成功", Toast(() => phone.Button(false)));
             Assert.Equal("MainActivity", phone.ActivityName);
             var claim = server.Claims.Last();
             Assert.Equal(("Breakfast", "Business", 800, Today), (claim.FoodTypeCode, claim.FoodMethodCode, claim.PeopleQty, claim.ClaimDate));
             Assert.Equal(6, claim.Images.Select(m => m.ImageName).Where(server.Images.ContainsKey).Distinct().Count());
-            var menu = claim.Menus.Single();
+            Assert.Equal(2, claim.Menus.Count);
+            var menu = claim.Menus[0];
             Assert.Equal(("Staple", 800, 1.5m), (menu.MenuTypeCode, menu.MenuQty, menu.MenuRealPrice));
             Assert.Contains(Path.GetFileName(menu.MenuImgUrl), server.Images.Keys);
+            using (var image = System.Drawing.Image.FromStream(new MemoryStream(server.Images[Path.GetFileName(menu.MenuImgUrl)])))
+                Assert.Equal(32, image.Width);
+            Assert.Contains(Path.GetFileName(claim.Menus[1].MenuImgUrl), server.Images.Keys);
 
             void Dish()
             {
@@ -144,8 +172,21 @@ namespace Canteen.Tests
             Assert.Contains("listview 2 rows", Do(phone.Tap("btn_add")));
             Do(phone.Item("listview", 0));
             Do(phone.Tap("llComplete"));
+            // A lone decimal point in a count, a price or a weight counts as 0.
+            foreach (var box in new[] { "txt_qty", "txt_price_qty", "txt_weight_qty" })
+                Assert.DoesNotContain("app error", Do(phone.Type(box, ".")));
+            Do(phone.Type("txt_price_qty", "28"));
+            Do(phone.Type("txt_weight_qty", "150"));
             Do(phone.Type("txt_qty", "500"));
             Choose("txt_price_unit", 1);
+            // A dish photo gone by the time of the report ends it with the error, and it can be sent again.
+            var dish = Shot(day, "dish.jpg");
+            Do(phone.Tap("txtImage"));
+            Do(phone.Button(true));
+            Do(phone.Result(true, dish));
+            File.Delete(dish);
+            Assert.Contains("dish.jpg", Toast(() => phone.Tap("btn_report")));
+            Assert.False(phone.DialogOpen);
             foreach (var (file, toast, gallery) in new[] { (Photo("now.jpg"), "照片拍摄日期必须与供餐日期一致", false), (photo, null, true) })
             {
                 Do(phone.Tap("txtImage"));
@@ -156,6 +197,13 @@ namespace Canteen.Tests
             Assert.Contains(day.ToString("yyyy-MM-dd") + "已经上报过午餐", Do(phone.Tap("btn_report")));
             Do(phone.Button(true));
             Assert.Equal(count, server.Claims.Count);
+            // A photo changed after the server's confirmation prompt is the one sent.
+            var big = Path.Combine(data, "big.jpg");
+            using (var b = new System.Drawing.Bitmap(128, 96)) b.Save(big, System.Drawing.Imaging.ImageFormat.Jpeg);
+            File.SetLastWriteTime(big, day.AddHours(12));
+            Do(phone.Tap("txtImage"));
+            Do(phone.Button(true));
+            Do(phone.Result(true, big));
             Do(phone.Tap("btn_report"));
             Assert.Equal("上报成功", Toast(() => phone.Button(false)));
             Assert.Contains("[0] TextView txtPeopleQty \"500人\"", phone.Screen());
@@ -164,6 +212,8 @@ namespace Canteen.Tests
             var menu = claim.Menus.Single();
             Assert.Equal(("Meat", 500, "斤"), (menu.MenuTypeCode, menu.MenuQty, menu.Materials[0].MaterialPriceMeasureName));
             Assert.Contains(Path.GetFileName(menu.MenuImgUrl), server.Images.Keys);
+            using (var image = System.Drawing.Image.FromStream(new MemoryStream(server.Images[Path.GetFileName(menu.MenuImgUrl)])))
+                Assert.Equal(32, image.Width);
 
             Assert.Contains("gridview 3 rows", Do(phone.Item("FeedingReadyListView", 0)));
             Do(phone.Type("txtNumber", "450"));
