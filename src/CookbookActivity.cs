@@ -97,8 +97,8 @@ namespace Canteen.Droid
 		/// <param name="e"></param>
 		private void ItemLongClick(object sender, AdapterView.ItemLongClickEventArgs e)
 		{
-			// The Removed flag marks the row awaiting deletion. RemovedClick and RemoveCompleted
-			// find the row by this flag, not by position, and act on the first flagged row.
+			// The Removed flag marks the row awaiting deletion. RemovedClick finds the row by this
+			// flag, not by position, and hands that menu to RemoveCompleted with the answer.
 			var model = adapter[e.Position];
 			adapter.DataSource.ForEach(m => m.Removed = false);
 			model.Removed = true;
@@ -127,7 +127,7 @@ namespace Canteen.Droid
 			{
 				OrganizationId = model.OrganizationId,
 				MenuIdGroup = model.MenuId.ToString(),
-			}, RemoveCompleted);
+			}, (ex, response) => RemoveCompleted(model, ex, response));
 		}
 
 		/// <summary>
@@ -135,10 +135,9 @@ namespace Canteen.Droid
 		/// </summary>
 		/// <param name="e"></param>
 		/// <param name="response"></param>
-		private void RemoveCompleted(Exception e, DelMenuInfo.Response response)
+		private void RemoveCompleted(MenuInfo model, Exception e, DelMenuInfo.Response response)
 		{
 			Loading.Hide();
-			var model = adapter.DataSource.FirstOrDefault(m => m.Removed);
 			if (null != e)
 			{
 				// Failure clears the flag so the row can be chosen again.
@@ -152,9 +151,13 @@ namespace Canteen.Droid
 				ShowToast(response.Result.ResultDesc);
 				return;
 			}
-			// On success the row is removed locally, without reloading the list.
-			var index = adapter.DataSource.FindIndex(m => m.Removed);
-			adapter.RemoveView(index);
+			// On success the row of that menu, if still listed (a refresh replaces the rows), is
+			// removed locally, without reloading the list.
+			var index = adapter.DataSource.FindIndex(m => m.MenuId == model.MenuId);
+			if (index >= 0)
+			{
+				adapter.RemoveView(index);
+			}
 		}
 
 		#region 页面间传值
@@ -179,15 +182,18 @@ namespace Canteen.Droid
 						}
 						adapter.DataSource.Add(addModel);
 						adapter.NotifyDataSetChanged();
-						// Scrolls toward the end, where the new dish was appended.
-						listview.SetSelection(listview.Bottom);
+						// Scrolls to the end, where the new dish was appended.
+						listview.SetSelection(adapter.Count - 1);
 						break;
 					case 2:
 						var model = JsonConvert.DeserializeObject<MenuInfo>(data.GetStringExtra("Model"));
 						// Code 2 is an edit. The edited dish replaces the row with the same
-						// MenuId.
+						// MenuId, if that row is still listed.
 						var index = adapter.DataSource.FindIndex(m => m.MenuId == model.MenuId);
-						adapter.DataSource[index] = model;
+						if (index >= 0)
+						{
+							adapter.DataSource[index] = model;
+						}
 						adapter.NotifyDataSetChanged();
 						break;
 				}
@@ -248,7 +254,7 @@ namespace Canteen.Droid
 		/// </summary>
 		private void LoadMore()
 		{
-			// The page number advances before the call and stays advanced whatever the response.
+			// The page number advances before the call; a failed load-more rolls it back.
 			request.PageNum += 1;
 			Loading.Show();
 			cookbookService.GetMenu(request, RefreshCompleted);
@@ -269,11 +275,13 @@ namespace Canteen.Droid
 			Loading.Hide();
 			if (null != e)
 			{
+				if (request.PageNum > 1) request.PageNum--;
 				ShowToast(e.Message);
 				return;
 			}
 			if (response.Result.ResultNum != 1)
 			{
+				if (request.PageNum > 1) request.PageNum--;
 				ShowToast(response.Result.ResultDesc);
 				return;
 			}
@@ -385,8 +393,8 @@ namespace Canteen.Droid
 				// txtPrice shows the ingredient names joined by commas.
 				holder.txtPrice.Text = string.Join(",", model.Items.Select(m=>m.MaterialName));
 				ImageLoader.Instance.DisplayImage(model.MenuImgThumUrl, holder.txtImage, options, animateFirstListener);
-				// Other type codes leave the background unchanged, so a recycled row keeps the
-				// color it had before.
+				// Other type codes clear the background, so a recycled row drops the color it had
+				// before.
 				switch (model.MenuTypeCode)
 				{
 					case "Meat":
@@ -400,6 +408,9 @@ namespace Canteen.Droid
 						break;
 					case "Soup":
 						holder.txtType.SetBackgroundColor(Color.Rgb(74, 177, 194));
+						break;
+					default:
+						holder.txtType.SetBackgroundResource(0);
 						break;
 				}
 				return convertView;

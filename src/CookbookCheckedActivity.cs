@@ -70,9 +70,16 @@ namespace Canteen.Droid
 
         private void CompleteClick(object sender, EventArgs e)
         {
+            // With nothing loaded (the first page not come yet, failed or empty) it closes like
+            // the close button, so the caller keeps the dishes it had.
+            if (adapter == null)
+            {
+                OnLeft(sender, e);
+                return;
+            }
             // Only dishes already loaded into the list can be returned; ticked state lives on each
-            // MenuInfo, not in a separate set.
-            var models = adapter.DataSource.Where(m => m.Checked);
+            // MenuInfo, and a chosen dish whose row was never drawn still has its id in Ids.
+            var models = adapter.DataSource.Where(m => m.Checked || adapter.Ids.Any(id => int.Parse(id) == m.MenuId));
             var intent = new Intent();
             intent.PutExtra("Models", JsonConvert.SerializeObject(models));
             SetResult(Result.Ok, intent);
@@ -96,8 +103,8 @@ namespace Canteen.Droid
 
         private void LoadMore()
         {
-            // The page number is advanced before the call and is not rolled back on failure or an
-            // empty page, so a later load-more asks for the next page after that.
+            // The page number is advanced before the call; a failure rolls it back, but an empty
+            // page does not, so a later load-more asks for the next page after that.
             request.PageNum += 1;
             Loading.Show();
             cookbookService.GetMenu(request, RefreshCompleted);
@@ -126,12 +133,14 @@ namespace Canteen.Droid
             Loading.Hide();
             if (e != null)
             {
+                if (request.PageNum > 1) request.PageNum--;
                 ShowToast(e.Message, ToastLength.Short);
                 return;
             }
 
             if (response.Result.ResultNum != 1)
             {
+                if (request.PageNum > 1) request.PageNum--;
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
                 return;
             }
@@ -236,8 +245,8 @@ namespace Canteen.Droid
 
                 var model = DataSource[position];
                 // Pre-selection happens lazily as rows are drawn, so a previously chosen dish only
-                // becomes ticked once its row has been displayed; unseen ones are not returned by
-                // CompleteClick.
+                // shows ticked once its row has been displayed; CompleteClick still returns unseen
+                // ones by the ids left in Ids.
                 if (Ids != null)
                 {
                     // Every id string must parse as an int, or int.Parse throws while drawing the
@@ -258,7 +267,7 @@ namespace Canteen.Droid
                 holder.txtChecked.Selected = model.Checked;
                 ImageLoader.Instance.DisplayImage(model.MenuImgThumUrl, holder.txtImage, options, animateFirstListener);
 
-                // Type codes outside these four leave the recycled row's previous colour in place.
+                // Type codes outside these four clear the recycled row's previous colour.
                 switch (model.MenuTypeCode)
                 {
                     case "Meat":
@@ -272,6 +281,9 @@ namespace Canteen.Droid
                         break;
                     case "Soup":
                         holder.txtType.SetBackgroundColor(Color.Rgb(74, 177, 194));
+                        break;
+                    default:
+                        holder.txtType.SetBackgroundResource(0);
                         break;
                 }
                 

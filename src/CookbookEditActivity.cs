@@ -485,7 +485,7 @@ namespace Canteen.Droid
             public void WeightTextChanged(object sender, Android.Text.TextChangedEventArgs e)
             {
                 if (string.IsNullOrEmpty(txtWeight.Text)) Model.DetailQty = 0;
-                else Model.DetailQty = System.Convert.ToDecimal(txtWeight.Text);
+                else Model.DetailQty = decimal.TryParse(txtWeight.Text, out var value) ? value : 0;
             }
 
             public override void OnActivityResult(int requestCode, Result resultCode, Intent data)

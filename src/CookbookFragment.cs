@@ -77,22 +77,20 @@ namespace Canteen.Droid
 		}
 		
 		/// <summary>
-		/// Each swiped row is flagged Removed before its delete request goes out. RemoveCompleted
-		/// finds the row again by that flag, so at most one pending delete can be matched reliably.
+		/// Each swiped row is flagged Removed before its delete request goes out, and its menu is
+		/// handed to RemoveCompleted with the answer, so answers may come in any order.
 		/// </summary>
 		void Dismissed (object sender, SwipeListViewDismissedEventArgs e)
 		{
 			foreach (var position in e.ReverseSortedPositions) {
 				var model = adapter [position];			
 				{
-					// The flag is the only link between this row and the async response. If two
-					// rows are flagged, the first flagged row in the list is the one settled.
 					model.Removed = true;
 					MyActivity.Loading.Show ();
 
 				// MenuIdGroup takes a single id as a string, so each swiped position sends its own
 				// request.
-				cookbookService.DelMenu (new DelMenuInfo.Request{ OrganizationId = model.OrganizationId, MenuIdGroup = model.MenuId.ToString () }, RemoveCompleted);
+				cookbookService.DelMenu (new DelMenuInfo.Request{ OrganizationId = model.OrganizationId, MenuIdGroup = model.MenuId.ToString () }, (ex, response) => RemoveCompleted (model, ex, response));
 				}
 
 			}
@@ -100,12 +98,11 @@ namespace Canteen.Droid
 
 		/// <summary>
 		/// Callback for DelMenu. On an exception or a ResultNum other than 1, the flag is cleared
-		/// and the row stays. Otherwise the flagged row is removed from the list.
+		/// and the row stays. Otherwise the row of that menu, if still listed, is removed.
 		/// </summary>
-		void RemoveCompleted (Exception e, DelMenuInfo.Response response)
+		void RemoveCompleted (MenuInfo model, Exception e, DelMenuInfo.Response response)
 		{
 			MyActivity.Loading.Hide ();
-			var model = adapter.DataSource.FirstOrDefault (m => m.Removed);
 			if (e != null) {
 				model.Removed = false;
 				ShowToast (e.Message);
@@ -118,10 +115,11 @@ namespace Canteen.Droid
 				return;
 			}
 
-			// The index is looked up again here rather than reused from the swipe, because
-			// positions shift when rows are added or refreshed while the request is pending.
-			var position = adapter.DataSource.FindIndex (m => m.Removed);
-			adapter.RemoveView (position);
+			// The index is looked up again here by MenuId rather than reused from the swipe,
+			// because positions shift, and a refresh replaces the rows, while the request is pending.
+			var position = adapter.DataSource.FindIndex (m => m.MenuId == model.MenuId);
+			if (position >= 0)
+				adapter.RemoveView (position);
 		}
 
 		public override void OnActivityResult (int requestCode, Android.App.Result resultCode, Intent data)
@@ -141,14 +139,16 @@ namespace Canteen.Droid
 					}
 					adapter.DataSource.Add (add);
 					adapter.NotifyDataSetChanged ();
-					listview.SetSelection (listview.Bottom);
+					listview.SetSelection (adapter.Count - 1);
 
 					break;
 				case 2:
 					var edit = JsonConvert.DeserializeObject<MenuInfo> (data.GetStringExtra ("Model"));
-					// FindIndex returns -1 when the MenuId is gone, for example after a refresh.
+					// FindIndex returns -1 when the MenuId is gone, for example after a refresh;
+					// then there is no row to replace.
 					var index = adapter.DataSource.FindIndex (m => m.MenuId == edit.MenuId);
-					adapter.DataSource [index] = edit;
+					if (index >= 0)
+						adapter.DataSource [index] = edit;
 					adapter.NotifyDataSetChanged ();
 					break;
 				}
@@ -199,12 +199,15 @@ namespace Canteen.Droid
 				refresher.Refreshing = false;
 			
 			MyActivity.Loading.Hide ();
+			// A failed load-more rolls the page back, so the next one asks for it again.
 			if (e != null) {
+				if (request.PageNum > 1) request.PageNum--;
 				ShowToast (e.Message);
 				return;
 			}
 
 			if (response.Result.ResultNum != 1) {
+				if (request.PageNum > 1) request.PageNum--;
 				ShowToast (response.Result.ResultDesc);
 				return;
 			}
@@ -288,8 +291,8 @@ namespace Canteen.Droid
 				// A and B display as "A,B".
 				holder.txtPrice.Text = string.Join (",", item.Items.Select (m => m.MaterialName));
 				ImageLoader.Instance.DisplayImage (item.MenuImgThumUrl, holder.txtImage, options, animateFirstListener);
-				// Unknown type codes leave the background unchanged, so a recycled view can keep
-				// the colour from its previous row.
+				// Unknown type codes clear the background, so a recycled view drops the colour
+				// from its previous row.
 				switch (item.MenuTypeCode)
 				{
 				case "Meat":
@@ -303,6 +306,9 @@ namespace Canteen.Droid
 					break;
 				case "Soup":
 					holder.txtType.SetBackgroundColor (Color.Rgb (74,177,194));
+					break;
+				default:
+					holder.txtType.SetBackgroundResource (0);
 					break;
 				}
 					

@@ -40,6 +40,9 @@ namespace Canteen.Tests
             Do(phone.Item("listview", 2));
             Do(phone.Tap("completeView"));
             Toast(phone.Tap("btnSave"), "请输入大米的分量");
+            // A lone point or minus sign while typing counts as no quantity yet.
+            Assert.DoesNotContain("app error", Do(phone.Type("txtWeight", ".")));
+            Toast(phone.Tap("btnSave"), "请输入大米的分量");
             Do(phone.Type("txtWeight", "120"));
             Do(phone.Type("txtWeight#1", "80"));
             // A cancelled unit picker leaves no row waiting: the next pick goes to the row that asked.
@@ -97,6 +100,70 @@ namespace Canteen.Tests
             Do(phone.Tap("addMaterial"));
             server.Materials.Clear();
             Assert.Contains("listview 0 rows", Do(phone.Pull("refresher")));
+        }
+
+        /// <summary>An answer that comes late, as over a slow network: the requests of the first action go to a
+        /// second server on the same data, which answers only once the other actions are done (the phone stops
+        /// waiting for it meanwhile). The screen when all is answered.</summary>
+        string Late(System.Func<string> first, params System.Func<string>[] then)
+        {
+            var late = new Canteen.WebService.Server { Users = server.Users, Sessions = server.Sessions, Menus = server.Menus };
+            var proxy = System.Net.WebRequest.DefaultWebProxy;
+            System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:" + late.Start());
+            phone.TimeoutMillis = 500;
+            lock (late)
+            {
+                Assert.StartsWith("still busy", first());
+                System.Net.WebRequest.DefaultWebProxy = proxy;
+                foreach (var act in then) Assert.StartsWith("still busy", act());
+            }
+            phone.TimeoutMillis = 60000;
+            var screen = Do(phone.Wait(0));
+            late.Stop();
+            return screen;
+        }
+
+        [Fact]
+        public void CookbookDeleteAnswersSettleTheirOwnMenus()
+        {
+            LogIn();
+            Do(phone.Check("RadioCookbook"));
+            // Out of order: 红烧肉's delete answers late; 西红柿炒鸡蛋's, refused meanwhile, keeps its own row.
+            server.Menus.RemoveAll(m => m.MenuId == 2);
+            var screen = Late(() => phone.Swipe("List", 0), () => phone.Swipe("List", 1));
+            Assert.Contains("toast 菜谱不存在", screen);
+            Assert.Contains("[0] TextView Name \"西红柿炒鸡蛋\"", screen);
+            Assert.DoesNotContain("红烧肉", screen);
+            // A refresh while a delete is pending: a refused one leaves the new rows, a done one removes its menu.
+            screen = Late(() => phone.Swipe("List", 0), () => phone.Pull("Refresher"));
+            Assert.Contains("toast 菜谱不存在", screen);
+            Assert.Contains("List 1 rows", screen);
+            Assert.Contains("List 0 rows", Late(() => phone.Swipe("List", 0), () => phone.Pull("Refresher")));
+            Assert.Empty(server.Menus);
+
+            // The same on the management screen's long-press delete.
+            server.Menus.Add(new MenuInfo { MenuId = 9, OrganizationId = 1, MenuName = "鱼香肉丝", Items = new List<MenuDetailInfo>() });
+            Do(phone.Check("RadioMe"));
+            Do(phone.Item("MainListView", 3));
+            Do(phone.Hold("listview", 0));
+            Assert.Contains("listview 0 rows", Late(() => phone.Button(false), () => phone.Pull("refresher")));
+            Assert.Empty(server.Menus);
+        }
+
+        [Fact]
+        public void CookbookPickerReturnsTheChosenDishes()
+        {
+            LogIn();
+            var ids = new Dictionary<string, object> { ["Mode"] = "", ["Ids"] = "1,3" };
+            Assert.Contains("listview 3 rows", Do(phone.Start("CookbookCheckedActivity", ids)));
+            Do(phone.Item("listview", 1));
+            var result = Do(phone.Tap("llComplete")).Split('\n').Single(l => l.StartsWith("result Ok Models="));
+            Assert.Equal(new[] { 1, 2, 3 }, JsonConvert.DeserializeObject<List<MenuInfo>>(result.Substring(17)).Select(m => m.MenuId));
+            // With nothing loaded, complete closes like the close button and leaves the caller's dishes as they were.
+            ids["Mode"] = "Nothing";
+            Toast(phone.Start("CookbookCheckedActivity", ids), "暂无数据");
+            Assert.Contains("result Canceled", Do(phone.Tap("llComplete")));
+            Assert.Equal("MainActivity", phone.ActivityName);
         }
 
         [Fact]
