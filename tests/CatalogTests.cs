@@ -85,6 +85,29 @@ namespace Canteen.Tests
             Assert.Contains("List 11 rows", Do(phone.More("List")));
             server.Menus.Clear();
             Assert.Contains("List 0 rows", Toast(phone.Pull("Refresher"), "暂无数据"));
+
+            // A failed load-more asks for its page again the next time (the list loads more once a new menu joins it).
+            for (int i = 0; i < 15; i++)
+                server.Menus.Add(new MenuInfo { MenuId = 200 + i, OrganizationId = 1, MenuName = "汤" + i, Items = new List<MenuDetailInfo>() });
+            Assert.Contains("List 10 rows", Do(phone.Pull("Refresher")));
+            var proxy = System.Net.WebRequest.DefaultWebProxy;
+            System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:1");
+            Do(phone.More("List"));
+            System.Net.WebRequest.DefaultWebProxy = proxy;
+            Do(phone.Tap("Add"));
+            foreach (var (id, row) in new[] { ("llMode", 1), ("llType", 0), ("addMaterial", 0) })
+            {
+                Do(phone.Tap(id));
+                Do(phone.Item("listview", row));
+            }
+            Do(phone.Tap("completeView"));
+            Do(phone.Type("txtName", "紫菜汤"));
+            Do(phone.Type("txtWeight", "10"));
+            Do(phone.Tap("txtImage"));
+            Do(phone.Button(false));
+            Do(phone.Result(true, Photo()));
+            Assert.Contains("List 11 rows", Do(phone.Tap("btnSave")));
+            Assert.Contains("TextView Name \"汤10\"", Do(phone.More("List")));
         }
 
         [Fact]
