@@ -159,7 +159,7 @@ namespace Canteen.Droid
                             listview.Adapter = adapter = new MyAdapter() { Context = this, DataSource = new List<MaterialInfo>() };
                         adapter.DataSource.Add(model);
                         adapter.NotifyDataSetChanged();
-                        listview.SetSelection(listview.Bottom);
+                        listview.SetSelection(adapter.Count - 1);
                         break;
                     case 2:
                         model = JsonConvert.DeserializeObject<MaterialInfo>(data.GetStringExtra("Model"));
@@ -215,7 +215,7 @@ namespace Canteen.Droid
         /// <summary>
         /// Shared completion for refresh and load-more. ResultNum 1 means success; any other value
         /// shows ResultDesc. An empty page after page 1 means the end of the list, and on page 1 it
-        /// means no data. PageNum is not rolled back in either case.
+        /// means no data; PageNum stays in either case. A failed load-more rolls PageNum back.
         /// </summary>
         private void RefreshCompleted(Exception exList, GetMaterialInfo.Response response)
         {
@@ -225,12 +225,14 @@ namespace Canteen.Droid
 
             if (exList != null)
             {
+                if (request.PageNum > 1) request.PageNum--;
                 ShowToast(exList.Message);
             }
             else
             {
                 if (response.Result.ResultNum != 1)
                 {
+                    if (request.PageNum > 1) request.PageNum--;
                     ShowToast(response.Result.ResultDesc);
                     return;
                 }

@@ -120,12 +120,14 @@ namespace Canteen.Droid
 
             if (exList != null)
             {
+                if (request.PageNum > 1) request.PageNum--;
                 ShowToast(exList.Message);
             }
             else
             {
                 if (response.Result.ResultNum != 1)
                 {
+                    if (request.PageNum > 1) request.PageNum--;
                     ShowToast(response.Result.ResultDesc);
                     return;
                 }
@@ -164,7 +166,7 @@ namespace Canteen.Droid
         /// </summary>
         private void CompleteClick(object sender, EventArgs e)
         {
-            var models = adapter.DataSource.Where(m => m.Checked);
+            var models = adapter == null ? Enumerable.Empty<MaterialInfo>() : adapter.DataSource.Where(m => m.Checked);
 
             Intent intent = new Intent();
             if (Intent.Extras != null)

@@ -131,8 +131,8 @@ namespace Canteen.Droid
         }
 
         /// <summary>
-        /// Checks run in screen order and stop at the first missing field. The price text is not
-        /// checked for format, so Convert.ToDecimal throws on text it cannot parse.
+        /// Checks run in screen order and stop at the first missing field. A price that does not
+        /// parse is refused like a missing one.
         /// </summary>
         private void SaveClick(object sender, System.EventArgs e)
         {
@@ -151,7 +151,7 @@ namespace Canteen.Droid
                 ShowToast("请输入原料名称");
                 return;
             }
-            if (string.IsNullOrEmpty(txtPrice.Text))
+            if (!decimal.TryParse(txtPrice.Text, out var price))
             {
                 ShowToast("请输入默认单价");
                 return;
@@ -190,7 +190,7 @@ namespace Canteen.Droid
                         PurchaseModel = purchaseCode,
                         PurchaseModelName = txtPurchase.Text,
                         MaterialName = txtName.Text,
-                        MaterialDefaultPrice = Convert.ToDecimal(txtPrice.Text),
+                        MaterialDefaultPrice = price,
                         MaterialDefaultMeasure = unitCode,
                         MaterialDefaultMeasureName = txtUnit.Text.Substring(2),
                         MaterialImg = new UploadImageInfo()
@@ -239,7 +239,7 @@ namespace Canteen.Droid
                         PurchaseModel = purchaseCode,
                         PurchaseModelName = txtPurchase.Text,
                         MaterialName = txtName.Text,
-                        MaterialDefaultPrice = Convert.ToDecimal(txtPrice.Text),
+                        MaterialDefaultPrice = price,
                         MaterialDefaultMeasure = unitCode,
                         MaterialDefaultMeasureName = txtUnit.Text.Substring(2),
                         MaterialImg = img

@@ -99,9 +99,9 @@ namespace Canteen.Droid
                             }
                             adapter.DataSource.Add(model);
                             adapter.NotifyDataSetChanged();
-                            // Jumps toward the end of the list so the newly appended item is in
+                            // Jumps to the end of the list so the newly appended item is in
                             // view.
-                            listview.SetSelection(listview.Bottom);
+                            listview.SetSelection(adapter.Count - 1);
                             return;
                         }
                     case 2:
@@ -155,8 +155,8 @@ namespace Canteen.Droid
 
         private void LoadMore()
         {
-            // PageNum is raised before the call and is not lowered on failure or on an empty page,
-            // so the next load-more asks for the page after it.
+            // PageNum is raised before the call; a failure lowers it again, so the next load-more
+            // asks for the same page, while an empty page keeps it.
             request.PageNum++;
             MyActivity.Loading.Show();
             materialService.GetMaterial(request, RefreshCompleted);
@@ -177,6 +177,7 @@ namespace Canteen.Droid
             MyActivity.Loading.Hide();
             if (e != null)
             {
+                if (request.PageNum > 1) request.PageNum--;
                 ShowToast(e.Message, ToastLength.Short);
                 return;
             }
@@ -184,6 +185,7 @@ namespace Canteen.Droid
             // ResultDesc.
             if (response.Result.ResultNum != 1)
             {
+                if (request.PageNum > 1) request.PageNum--;
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
                 return;
             }
@@ -228,8 +230,8 @@ namespace Canteen.Droid
             foreach (var position in e.ReverseSortedPositions)
             {
                 var item = adapter[position];
-                // Removed marks the row whose delete is in flight; RemoveCompleted finds the row
-                // again by this flag instead of by position.
+                // Removed marks the row whose delete is in flight; RemoveCompleted is handed the
+                // row itself instead of its position.
                 item.Removed = true;
                 MyActivity.Loading.Show();
                 // Each dismissed row sends its own request, and MaterialIdGroup carries a single
@@ -238,19 +240,17 @@ namespace Canteen.Droid
                 {
                     OrganizationId = item.OrganizationId,
                     MaterialIdGroup = item.MaterialId.ToString()
-                }, RemoveCompleted);
+                }, (ex, response) => RemoveCompleted(item, ex, response));
             }
         }
 
         /// <summary>
-        /// The response carries no id, so the first row still flagged Removed is taken as the one
-        /// this reply belongs to. With several deletes in flight, replies are matched to rows in
-        /// list order, not request order.
+        /// The response carries no id, so each delete's completion is handed the row it was sent
+        /// for; with several deletes in flight, each reply acts on its own row.
         /// </summary>
-        private void RemoveCompleted(Exception e, DelMaterialInfo.Response response)
+        private void RemoveCompleted(MaterialInfo removeModel, Exception e, DelMaterialInfo.Response response)
         {
             MyActivity.Loading.Hide();
-            var removeModel = adapter.DataSource.FirstOrDefault(m => m.Removed == true);
             if (e != null)
             {
                 // On failure the flag is cleared so the row counts as a normal item again.
@@ -264,7 +264,7 @@ namespace Canteen.Droid
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
                 return;
             }
-            var selectIndex = adapter.DataSource.FindIndex(m => m.Removed == true);
+            var selectIndex = adapter.DataSource.IndexOf(removeModel);
             adapter.RemoveView(selectIndex);
         }
 

@@ -247,6 +247,8 @@ namespace Canteen.Tests
             Assert.True(server.Images.ContainsKey(m.MaterialImgUrl.Split('/').Last()));
 
             Assert.Contains("\"元/斤\"", Do(phone.Item("listView1", 4)));
+            Do(phone.Type("txt_price", "."));
+            Toast(phone.Tap("btn_save"), "请输入默认单价");
             Do(phone.Type("txt_price", "4"));
             Assert.Contains("[4] TextView price \"4.00元公斤\"", Do(phone.Tap("btn_save")));
             var edited = server.Materials.Single(x => x.MaterialId == m.MaterialId);
@@ -258,17 +260,42 @@ namespace Canteen.Tests
             Assert.Contains("[0] TextView name \"大米\"", screen);
             Assert.DoesNotContain("猪肉", screen);
             Assert.DoesNotContain(server.Materials, x => x.MaterialId == 2);
+
+            // A load-more cut off by the network asks for the same page the next time.
+            AddMaterials(12);
+            Assert.Contains("listView1 10 rows", Do(phone.Pull("swiperefreshLayout1")));
+            MoreOffline("listView1");
+            Assert.Contains("listView1 11 rows", AddMaterial("add"));
+            Assert.Contains("listView1 17 rows", Do(phone.More("listView1")));
         }
 
         [Fact]
-        public void MaterialActivitySearchesAndLongPressDeletes()
+        public void MaterialCheckedActivityCompletesBeforeAnyPage()
         {
-            // The first material added to an empty list joins it.
-            server.Materials.ForEach(x => x.OrganizationId = 2);
             LogIn();
-            Do(phone.Check("RadioMe"));
-            Toast(phone.Item("MainListView", 4), "暂无数据");
-            Do(phone.Tap("btnAdd"));
+            server.Materials.Clear();
+            Toast(phone.Start("MaterialCheckedActivity", new Dictionary<string, object> { ["Ids"] = "1" }), "暂无数据");
+            Assert.Contains("result Ok Ids=1 Models=[]", Do(phone.Tap("completeView")));
+        }
+
+        void AddMaterials(int count)
+        {
+            for (int i = 0; i < count; i++)
+                server.Materials.Add(new MaterialInfo { MaterialId = 100 + i, OrganizationId = 1, MaterialName = "料" + i });
+        }
+
+        /// <summary>Scrolls list ID to its end while the server cannot be reached, then brings the server back.</summary>
+        void MoreOffline(string id)
+        {
+            server.Stop();
+            Toast(phone.More(id), "Error: ConnectFailure");
+            server.Start(((System.Net.WebProxy)System.Net.WebRequest.DefaultWebProxy).Address.Port);
+        }
+
+        /// <summary>Adds 土豆 at 3.50元/斤 with a camera photo through the add button ADD; the screen after saving.</summary>
+        string AddMaterial(string add)
+        {
+            Do(phone.Tap(add));
             foreach (var (id, row) in new[] { ("layout0", 1), ("layout4", 0), ("txt_unit", 1) })
             {
                 Do(phone.Tap(id));
@@ -279,7 +306,18 @@ namespace Canteen.Tests
             Do(phone.Tap("txt_image"));
             Do(phone.Button(false));
             Do(phone.Result(true, Photo()));
-            Assert.Contains("listview 1 rows", Do(phone.Tap("btn_save")));
+            return Do(phone.Tap("btn_save"));
+        }
+
+        [Fact]
+        public void MaterialActivitySearchesAndLongPressDeletes()
+        {
+            // The first material added to an empty list joins it.
+            server.Materials.ForEach(x => x.OrganizationId = 2);
+            LogIn();
+            Do(phone.Check("RadioMe"));
+            Toast(phone.Item("MainListView", 4), "暂无数据");
+            Assert.Contains("listview 1 rows", AddMaterial("btnAdd"));
             server.Materials.ForEach(x => x.OrganizationId = 1);
             Assert.Contains("[0] TextView txtPrice \"4.50元/千克\"", Do(phone.Pull("refresher")));
             Do(phone.Tap("Right"));
@@ -296,6 +334,12 @@ namespace Canteen.Tests
             Assert.Contains("listview 4 rows", screen);
             Assert.DoesNotContain("西红柿", screen);
             Assert.Equal(new[] { 1, 2, 4, 5 }, server.Materials.Select(x => x.MaterialId));
+
+            AddMaterials(12);
+            Assert.Contains("listview 10 rows", Do(phone.Pull("refresher")));
+            MoreOffline("listview");
+            Assert.Contains("listview 11 rows", AddMaterial("btnAdd"));
+            Assert.Contains("listview 18 rows", Do(phone.More("listview")));
         }
     }
 }
