@@ -209,7 +209,7 @@ namespace Canteen.Droid
             var intent = new Intent(this, typeof(ParameterActivity));
             intent.PutExtra("Name", "CookbookMode");
             intent.PutExtra("Key", modeCode);
-            intent.PutExtra("Caption", "请选择供餐类型");
+            intent.PutExtra("Caption", "请选择供餐方式");
             StartActivityForResult(intent, 3);
             OverridePendingTransition(Resource.Animation.trans_left_in, Resource.Animation.trans_right_out);
         }

@@ -190,16 +190,15 @@ namespace Canteen.Droid
                 {
                     ClaimId = model.ClaimId,
                     ClaimGuid = model.ClaimGuid,
-                }, RemoveCompleted);
+                }, (ex, response) => RemoveCompleted(model, ex, response));
         }
 
-        void RemoveCompleted(Exception e, DelClaimInfo.Response response)
+        void RemoveCompleted(ClaimInfo model, Exception e, DelClaimInfo.Response response)
         {
             this.Loading.Hide();
 
-            // The flagged item is looked up again after the call returns. On failure its flag is
+            // The item the delete was sent for comes with the answer. On failure its flag is
             // cleared so a later delete does not pick it up.
-            var model = adapter.DataSource.FirstOrDefault(m => m.Removed);
             if (e != null)
             {
                 model.Removed = false;
@@ -214,9 +213,10 @@ namespace Canteen.Droid
             }
 
             // The list position is found at the time of completion, because the index may have
-            // shifted while the request was in flight.
-            var index = adapter.DataSource.FindIndex(m => m.Removed);
-            adapter.RemoveView(index);
+            // shifted, or a refresh replaced the rows, while the request was in flight.
+            var index = adapter.DataSource.FindIndex(m => m.ClaimId == model.ClaimId);
+            if (index >= 0)
+                adapter.RemoveView(index);
         }
 
         void Refresh(object sender, EventArgs e)

@@ -164,7 +164,8 @@ namespace Canteen.Droid
                     case 2:
                         model = JsonConvert.DeserializeObject<MaterialInfo>(data.GetStringExtra("Model"));
                         var index = adapter.DataSource.FindIndex(m => m.MaterialId == model.MaterialId);
-                        adapter.DataSource[index] = model;
+                        if (index >= 0)
+                            adapter.DataSource[index] = model;
                         adapter.NotifyDataSetChanged();
                         break;
                 }
@@ -269,7 +270,7 @@ namespace Canteen.Droid
             {
                 OrganizationId = model.OrganizationId,
                 MaterialIdGroup = model.MaterialId.ToString()
-            }, RemoveCompleted);
+            }, (ex, response) => RemoveCompleted(model, ex, response));
         }
 
         /// <summary>
@@ -298,12 +299,12 @@ namespace Canteen.Droid
 
         /// <summary>
         /// On any failure the Removed flag is cleared so the row can be deleted again later. On
-        /// success the flagged row is removed from the list by its index.
+        /// success the row of that material, if still listed (a refresh replaces the rows), is
+        /// removed from the list by its index.
         /// </summary>
-        private void RemoveCompleted(Exception exList, DelMaterialInfo.Response response)
+        private void RemoveCompleted(MaterialInfo model, Exception exList, DelMaterialInfo.Response response)
         {
             Loading.Hide();
-            var model = adapter.DataSource.FirstOrDefault(m => m.Removed);
             if (exList != null)
             {
                 model.Removed = false;
@@ -317,8 +318,9 @@ namespace Canteen.Droid
                     ShowToast(response.Result.ResultDesc);
                     return;
                 }
-                var index = adapter.DataSource.FindIndex(m => m.Removed);
-                adapter.RemoveView(index);
+                var index = adapter.DataSource.FindIndex(m => m.MaterialId == model.MaterialId);
+                if (index >= 0)
+                    adapter.RemoveView(index);
             }
         }
 

@@ -166,7 +166,15 @@ namespace Canteen.Droid
         /// </summary>
         private void CompleteClick(object sender, EventArgs e)
         {
-            var models = adapter == null ? Enumerable.Empty<MaterialInfo>() : adapter.DataSource.Where(m => m.Checked);
+            // With nothing loaded (the first page not come yet, failed or empty) it closes like
+            // the close button, so the caller keeps the materials it had.
+            if (adapter == null)
+            {
+                OnLeft(sender, e);
+                return;
+            }
+            // A chosen material whose row was never drawn still has its id in Ids.
+            var models = adapter.DataSource.Where(m => m.Checked || adapter.Ids.Any(id => int.Parse(id) == m.MaterialId));
 
             Intent intent = new Intent();
             if (Intent.Extras != null)

@@ -108,9 +108,10 @@ namespace Canteen.Droid
                         {
                             var model = JsonConvert.DeserializeObject<MaterialInfo>(data.GetStringExtra("Model"));
                             // The item is matched by MaterialId; if no item matches, FindIndex
-                            // returns -1 and the indexer throws.
+                            // returns -1 and there is no row to replace.
                             var index = adapter.DataSource.FindIndex(m => m.MaterialId == model.MaterialId);
-                            adapter.DataSource[index] = model;
+                            if (index >= 0)
+                                adapter.DataSource[index] = model;
                             break;
                         }
                     default:
@@ -264,8 +265,10 @@ namespace Canteen.Droid
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
                 return;
             }
-            var selectIndex = adapter.DataSource.IndexOf(removeModel);
-            adapter.RemoveView(selectIndex);
+            // A refresh while the delete was pending replaces the rows; then there is none to remove.
+            var selectIndex = adapter.DataSource.FindIndex(m => m.MaterialId == removeModel.MaterialId);
+            if (selectIndex >= 0)
+                adapter.RemoveView(selectIndex);
         }
 
         /// <summary>

@@ -125,27 +125,6 @@ namespace Canteen.Tests
             Assert.Contains("listview 0 rows", Do(phone.Pull("refresher")));
         }
 
-        /// <summary>An answer that comes late, as over a slow network: the requests of the first action go to a
-        /// second server on the same data, which answers only once the other actions are done (the phone stops
-        /// waiting for it meanwhile). The screen when all is answered.</summary>
-        string Late(System.Func<string> first, params System.Func<string>[] then)
-        {
-            var late = new Canteen.WebService.Server { Users = server.Users, Sessions = server.Sessions, Menus = server.Menus };
-            var proxy = System.Net.WebRequest.DefaultWebProxy;
-            System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:" + late.Start());
-            phone.TimeoutMillis = 500;
-            lock (late)
-            {
-                Assert.StartsWith("still busy", first());
-                System.Net.WebRequest.DefaultWebProxy = proxy;
-                foreach (var act in then) Assert.StartsWith("still busy", act());
-            }
-            phone.TimeoutMillis = 60000;
-            var screen = Do(phone.Wait(0));
-            late.Stop();
-            return screen;
-        }
-
         [Fact]
         public void CookbookDeleteAnswersSettleTheirOwnMenus()
         {
@@ -275,7 +254,7 @@ namespace Canteen.Tests
             LogIn();
             server.Materials.Clear();
             Toast(phone.Start("MaterialCheckedActivity", new Dictionary<string, object> { ["Ids"] = "1" }), "暂无数据");
-            Assert.Contains("result Ok Ids=1 Models=[]", Do(phone.Tap("completeView")));
+            Assert.Contains("result Canceled", Do(phone.Tap("completeView")));
         }
 
         void AddMaterials(int count)
@@ -340,6 +319,10 @@ namespace Canteen.Tests
             MoreOffline("listview");
             Assert.Contains("listview 11 rows", AddMaterial("btnAdd"));
             Assert.Contains("listview 18 rows", Do(phone.More("listview")));
+            // A refresh while a delete is pending: the answer removes its material from the new rows.
+            Do(phone.Hold("listview", 0));
+            Assert.Contains("listview 9 rows", Late(() => phone.Button(false), () => phone.Pull("refresher")));
+            Assert.Equal(16, server.Materials.Count);
         }
     }
 }

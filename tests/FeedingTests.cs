@@ -320,6 +320,9 @@ namespace Canteen.Tests
             Assert.DoesNotContain("停课两天", Do(phone.Button(false)));
             Assert.Contains("FeedingReadyListView 3 rows", phone.Screen());
             Assert.Equal(new[] { 1, 2, 3 }, server.Claims.Where(c => c.OrganizationId == 1).Select(c => c.ClaimId).OrderBy(i => i));
+            // A refresh while a delete is pending: the answer removes its report from the new rows.
+            Do(phone.Hold("FeedingReadyListView", Row(1)));
+            Assert.Contains("FeedingReadyListView 2 rows", Late(() => phone.Button(false), () => phone.Pull("Refresher")));
         }
 
         [Fact]

@@ -44,6 +44,27 @@ namespace Canteen.Tests
             return Do(phone.Tap("btnLogin"));
         }
 
+        /// <summary>An answer that comes late, as over a slow network: the requests of the first action go to a
+        /// second server on the same data, which answers only once the other actions are done (the phone stops
+        /// waiting for it meanwhile). The screen when all is answered.</summary>
+        protected string Late(System.Func<string> first, params System.Func<string>[] then)
+        {
+            var late = new Canteen.WebService.Server { Users = server.Users, Sessions = server.Sessions, Menus = server.Menus, Materials = server.Materials, Claims = server.Claims };
+            var proxy = System.Net.WebRequest.DefaultWebProxy;
+            System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:" + late.Start());
+            phone.TimeoutMillis = 500;
+            lock (late)
+            {
+                Assert.StartsWith("still busy", first());
+                System.Net.WebRequest.DefaultWebProxy = proxy;
+                foreach (var act in then) Assert.StartsWith("still busy", act());
+            }
+            phone.TimeoutMillis = 60000;
+            var screen = Do(phone.Wait(0));
+            late.Stop();
+            return screen;
+        }
+
         /// <summary>A small JPEG in the data folder, for the camera and gallery to hand back.</summary>
         protected string Photo(string name = "photo.jpg")
         {
