@@ -74,8 +74,7 @@ namespace Canteen.Tests
             Do(phone.Button(false));
             Assert.Contains("CROP", Do(phone.Result(true, Photo())));
             Assert.Contains("Avatar image 64x48", Do(phone.Result(true)));
-            var gallery = Path.Combine(data, "gallery.jpg");
-            using (var b = new System.Drawing.Bitmap(30, 20)) b.Save(gallery, System.Drawing.Imaging.ImageFormat.Jpeg);
+            var gallery = Photo("gallery.jpg", 30, 20);
             Do(phone.Tap("Avatar"));
             Do(phone.Button(true));
             Assert.Contains("CROP", Do(phone.Result(true, gallery)));

@@ -111,8 +111,7 @@ namespace Canteen.Tests
             Seed(3).ClaimDate = Seed(3).ClaimEndDate = Today;
             Assert.Contains("已经上报过早餐", Do(phone.Tap("Reported")));
             Do(phone.Button(true));
-            var big = Path.Combine(data, "big.jpg");
-            using (var b = new System.Drawing.Bitmap(128, 96)) b.Save(big, System.Drawing.Imaging.ImageFormat.Jpeg);
+            var big = Photo("big.jpg", 128, 96);
             Do(phone.Tap("Image"));
             Do(phone.Button(false));
             Do(phone.Result(true, big));
@@ -198,8 +197,7 @@ namespace Canteen.Tests
             Do(phone.Button(true));
             Assert.Equal(count, server.Claims.Count);
             // A photo changed after the server's confirmation prompt is the one sent.
-            var big = Path.Combine(data, "big.jpg");
-            using (var b = new System.Drawing.Bitmap(128, 96)) b.Save(big, System.Drawing.Imaging.ImageFormat.Jpeg);
+            var big = Photo("big.jpg", 128, 96);
             File.SetLastWriteTime(big, day.AddHours(12));
             Do(phone.Tap("txtImage"));
             Do(phone.Button(true));

@@ -66,10 +66,10 @@ namespace Canteen.Tests
         }
 
         /// <summary>A small JPEG in the data folder, for the camera and gallery to hand back.</summary>
-        protected string Photo(string name = "photo.jpg")
+        protected string Photo(string name = "photo.jpg", int width = 64, int height = 48)
         {
             var path = Path.Combine(data, name);
-            using (var b = new System.Drawing.Bitmap(64, 48)) b.Save(path, System.Drawing.Imaging.ImageFormat.Jpeg);
+            using (var b = new System.Drawing.Bitmap(width, height)) b.Save(path, System.Drawing.Imaging.ImageFormat.Jpeg);
             return path;
         }
     }
