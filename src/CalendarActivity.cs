@@ -63,7 +63,7 @@ namespace Canteen.Droid {
             feedingService.GetClaim(request, RefreshCompleted);
         }
 
-        private void ShowMonthWithFloag(List<ClaimInfo> data) {
+        private void ShowMonthWithFlag(List<ClaimInfo> data) {
             DateTime caltime = this.curDate;
             if (data == null) {
                 data = new List<ClaimInfo>();
@@ -205,7 +205,7 @@ namespace Canteen.Droid {
                     data = response.Data;
                 }
             }
-            ShowMonthWithFloag(data);
+            ShowMonthWithFlag(data);
             Loading.Hide();
         }
 

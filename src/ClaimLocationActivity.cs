@@ -31,7 +31,7 @@ namespace Canteen.Droid {
         /// Shared paging request: Refresh resets PageNum to 1 and LoadMore increments it, so both
         /// must go through this one object.
         /// </summary>
-        GetClaimRepotInfo.Request request;
+        GetClaimReportInfo.Request request;
         string parentLocationType;
         string parentLocationCode;
 
@@ -58,7 +58,7 @@ namespace Canteen.Droid {
             listview.ItemClick += ItemClick;
             listview.LoadMore += LoadMore;
 
-            this.request = new GetClaimRepotInfo.Request {
+            this.request = new GetClaimReportInfo.Request {
                 LocationType = this.parentLocationType,
                 LocationCode = this.parentLocationCode,
                 PageSize = 10,
@@ -141,7 +141,7 @@ namespace Canteen.Droid {
             feedingService.GetClaimReport(request, RefreshCompleted);
         }
 
-        private void RefreshCompleted(Exception e, GetClaimRepotInfo.Response response) {
+        private void RefreshCompleted(Exception e, GetClaimReportInfo.Response response) {
             // Serves both pull-to-refresh and load-more, so the spinner is stopped only when it is
             // running.
             if (refresher.Refreshing) {

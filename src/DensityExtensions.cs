@@ -111,22 +111,22 @@ namespace Canteen.Droid {
             }
 
             Bitmap bmp = null;
-            Bitmap bmpRoate = BitmapFactory.DecodeFile(path, options);
+            Bitmap bmpSource = BitmapFactory.DecodeFile(path, options);
 
             if (orientation != 0) {
                 var matrix = new Matrix();
-                int width = bmpRoate.Width;
-                int height = bmpRoate.Height;
+                int width = bmpSource.Width;
+                int height = bmpSource.Height;
                 matrix.SetRotate(orientation);
 
                 // 创建新的图片
-                bmp = Bitmap.CreateBitmap(bmpRoate, 0, 0, width, height, matrix, true);
+                bmp = Bitmap.CreateBitmap(bmpSource, 0, 0, width, height, matrix, true);
                 // Once the rotated copy exists the original bitmap is recycled to free its memory.
-                if (!bmpRoate.IsRecycled) {
-                    bmpRoate.Recycle();
+                if (!bmpSource.IsRecycled) {
+                    bmpSource.Recycle();
                 }
             } else {
-                bmp = bmpRoate;
+                bmp = bmpSource;
             }
 
             return bmp;

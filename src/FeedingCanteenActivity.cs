@@ -275,13 +275,13 @@ namespace Canteen.Droid
             private Android.Net.Uri outputUri = null;
             private Android.Net.Uri uri = null;
             private DateTime claimDate;
-            private Context conainer;
+            private Context container;
 
             public CookbookBinding(Activity context, View view) : base(context, view) { }
             /// <summary>
             /// claimDate is kept so that chosen photos can be checked against the serving day.
             /// </summary>
-            public CookbookBinding(Activity context, View view, ClaimMenuInfo model, DateTime claimdate, Context parent) : base(context, view, model) { claimDate = claimdate; conainer = parent; }
+            public CookbookBinding(Activity context, View view, ClaimMenuInfo model, DateTime claimdate, Context parent) : base(context, view, model) { claimDate = claimdate; container = parent; }
 
 
             protected override void OnBinding()
@@ -399,7 +399,7 @@ namespace Canteen.Droid
                             }
                             else
                             {
-                                Toast toast2 = Toast.MakeText(conainer, "照片拍摄日期必须与供餐日期一致", ToastLength.Long);
+                                Toast toast2 = Toast.MakeText(container, "照片拍摄日期必须与供餐日期一致", ToastLength.Long);
                                 toast2.Show();
                             }
                             break;
@@ -415,7 +415,7 @@ namespace Canteen.Droid
                             }
                             else
                             {
-                                Toast toast2 = Toast.MakeText(conainer, "照片拍摄日期必须与供餐日期一致", ToastLength.Long);
+                                Toast toast2 = Toast.MakeText(container, "照片拍摄日期必须与供餐日期一致", ToastLength.Long);
                                 toast2.Show();
                             }
                             break;

@@ -35,7 +35,7 @@ namespace Canteen.Droid
 
             private DateTime claimDate;
 
-            private Context conainer;
+            private Context container;
 
             private global::Com.Nostra13.Universalimageloader.Core.DisplayImageOptions options;
 
@@ -50,7 +50,7 @@ namespace Canteen.Droid
                 : base(context, view, model)
             {
                 claimDate = claimdate;
-                conainer = parent;
+                container = parent;
             }
 
             /// <summary>
@@ -252,7 +252,7 @@ namespace Canteen.Droid
                             }
                             else
                             {
-                                var toast = global::Android.Widget.Toast.MakeText(conainer, "照片拍摄日期必须与供餐日期一致", global::Android.Widget.ToastLength.Long);
+                                var toast = global::Android.Widget.Toast.MakeText(container, "照片拍摄日期必须与供餐日期一致", global::Android.Widget.ToastLength.Long);
                                 toast.Show();
                             }
 

@@ -24,9 +24,9 @@ namespace Canteen.Droid
             this.Execute<DelClaimInfo.Response>("DelClaim", request, action);
         }
 
-        public void GetClaimReport(GetClaimRepotInfo.Request request, Action<Exception, GetClaimRepotInfo.Response> action)
+        public void GetClaimReport(GetClaimReportInfo.Request request, Action<Exception, GetClaimReportInfo.Response> action)
         {
-            this.Execute<GetClaimRepotInfo.Response>("GetClaimReport", request, action);
+            this.Execute<GetClaimReportInfo.Response>("GetClaimReport", request, action);
         }
     }
 }

@@ -462,7 +462,7 @@ namespace Canteen.Droid
         }
     }
 
-    public class GetClaimRepotInfo
+    public class GetClaimReportInfo
     {
         public class Request : RequestModel
         {

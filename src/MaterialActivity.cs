@@ -218,16 +218,16 @@ namespace Canteen.Droid
         /// shows ResultDesc. An empty page after page 1 means the end of the list, and on page 1 it
         /// means no data; PageNum stays in either case. A failed load-more rolls PageNum back.
         /// </summary>
-        private void RefreshCompleted(Exception exList, GetMaterialInfo.Response response)
+        private void RefreshCompleted(Exception e, GetMaterialInfo.Response response)
         {
             if (refresher.Refreshing)
                 refresher.Refreshing = false;
             Loading.Hide();
 
-            if (exList != null)
+            if (e != null)
             {
                 if (request.PageNum > 1) request.PageNum--;
-                ShowToast(exList.Message);
+                ShowToast(e.Message);
             }
             else
             {
@@ -302,13 +302,13 @@ namespace Canteen.Droid
         /// success the row of that material, if still listed (a refresh replaces the rows), is
         /// removed from the list by its index.
         /// </summary>
-        private void RemoveCompleted(MaterialInfo model, Exception exList, DelMaterialInfo.Response response)
+        private void RemoveCompleted(MaterialInfo model, Exception e, DelMaterialInfo.Response response)
         {
             Loading.Hide();
-            if (exList != null)
+            if (e != null)
             {
                 model.Removed = false;
-                ShowToast(exList.Message);
+                ShowToast(e.Message);
             }
             else
             {

@@ -75,8 +75,8 @@ namespace Canteen.Droid
 
             // The back view finishes through the base handler without setting a result, so the
             // caller gets no selection.
-            var blackView = FindViewById(Resource.Id.btnUp);
-            blackView.Click += OnLeft;
+            var backView = FindViewById(Resource.Id.btnUp);
+            backView.Click += OnLeft;
 
             var completeView = FindViewById(Resource.Id.completeView);
             completeView.Click += CompleteClick;
@@ -112,16 +112,16 @@ namespace Canteen.Droid
             materialService.GetMaterial(request, RefreshCompleted);
         }
 
-        private void RefreshCompleted(Exception exList, GetMaterialInfo.Response response)
+        private void RefreshCompleted(Exception e, GetMaterialInfo.Response response)
         {
             if (refresher.Refreshing)
                 refresher.Refreshing = false;
             Loading.Hide();
 
-            if (exList != null)
+            if (e != null)
             {
                 if (request.PageNum > 1) request.PageNum--;
-                ShowToast(exList.Message);
+                ShowToast(e.Message);
             }
             else
             {

@@ -476,7 +476,7 @@ namespace Canteen.WebService
 						LocationDesc = g.Count() + "所学校"
 					});
 			int n;
-			return new GetClaimRepotInfo.Response { Result = Ok(), Locations = Page(all, q, out n) };
+			return new GetClaimReportInfo.Response { Result = Ok(), Locations = Page(all, q, out n) };
 		}
 	}
 
