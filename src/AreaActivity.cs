@@ -171,11 +171,11 @@ namespace Canteen.Droid
             AreaModel current = this.adapter.DataSource[e.Position];
             current.Checked = true;
             this.adapter.NotifyDataSetChanged();
-            Intent model = new Intent();
+            Intent intent = new Intent();
             // Checked is JsonIgnore, so the serialized result does not carry the selection flag.
             // Items are serialized, though.
-            model.PutExtra("Model", JsonConvert.SerializeObject(current));
-            this.SetResult(Result.Ok, model);
+            intent.PutExtra("Model", JsonConvert.SerializeObject(current));
+            this.SetResult(Result.Ok, intent);
             Finish();
             this.FinishAnimation(); 
         }

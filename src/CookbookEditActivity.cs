@@ -495,9 +495,9 @@ namespace Canteen.Droid
                     switch (requestCode)
                     {
                         case 6://选择单位
-                            var mode = JsonConvert.DeserializeObject<ParameterModel>(data.GetStringExtra("Parameter"));
-                            Model.DetailQtyMeasure = mode.Key;
-                            Model.DetailQtyMeasureName = mode.Caption;
+                            var unit = JsonConvert.DeserializeObject<ParameterModel>(data.GetStringExtra("Parameter"));
+                            Model.DetailQtyMeasure = unit.Key;
+                            Model.DetailQtyMeasureName = unit.Caption;
                             txtUnit.Text = string.Format("{0}/份", Model.DetailQtyMeasureName);
                             break;
                     }

@@ -482,12 +482,12 @@ namespace Canteen.Droid
 
                 void WeightChanged(object sender, TextChangedEventArgs e)
                 {
-                    var txtPriceQty = sender as EditText;
-                    if (string.IsNullOrEmpty(txtPriceQty.Text))
+                    var txtWeightQty = sender as EditText;
+                    if (string.IsNullOrEmpty(txtWeightQty.Text))
                     {
                         Model.MaterialQty = 0; return;
                     }
-                    Model.MaterialQty = decimal.TryParse(txtPriceQty.Text, out var value) ? value : 0;
+                    Model.MaterialQty = decimal.TryParse(txtWeightQty.Text, out var value) ? value : 0;
                 }
 
                 void UnitClick(object sender, EventArgs e)

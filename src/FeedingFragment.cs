@@ -31,8 +31,8 @@ namespace Canteen.Droid
 		string typeCode;
 		string modeJson;
 		string modeCode;
-		AlertDialog alertDialog1;
-		AlertDialog alertDialog2;
+		AlertDialog uploadDialog;
+		AlertDialog deleteDialog;
 		int removePosition;
 		Android.Net.Uri outputUri;
 		MyAdapter adapter;
@@ -103,10 +103,10 @@ namespace Canteen.Droid
 					txtMode.Text = mode.Caption;
 					break;
 				case 3:
-					NotifyDataSetChanged (outputUri);
+					AddImage (outputUri);
 					break;
 				case 4:
-					NotifyDataSetChanged (data.Data);
+					AddImage (data.Data);
 					break;
 				}
 			}
@@ -115,13 +115,13 @@ namespace Canteen.Droid
 		public override void OnDestroy ()
 		{
 			base.OnDestroy ();
-			if (alertDialog1 != null)
-				alertDialog1.Dismiss ();
-			if (alertDialog2 != null)
-				alertDialog2.Dismiss ();
+			if (uploadDialog != null)
+				uploadDialog.Dismiss ();
+			if (deleteDialog != null)
+				deleteDialog.Dismiss ();
 		}
 
-		void NotifyDataSetChanged (Android.Net.Uri uri)
+		void AddImage (Android.Net.Uri uri)
 		{		
 			Bitmap bitmap;
 			byte[] bytes;
@@ -149,9 +149,9 @@ namespace Canteen.Droid
 			// A tap on the last tile, the placeholder, adds a photo. A tap on any other tile asks
 			// whether to delete that photo.
 			if (e.Position == adapter.Count - 1) {
-				if (alertDialog1 == null) {
+				if (uploadDialog == null) {
 					Setting.CreateImageFolder ();
-                    alertDialog1 = new AlertDialog.Builder(Activity)
+                    uploadDialog = new AlertDialog.Builder(Activity)
                                     .SetTitle("上传图片")
 									.SetMessage("请选择上传方式")
 									.SetNegativeButton("拍照",(p,q)=>{
@@ -176,15 +176,15 @@ namespace Canteen.Droid
 									})
 									.Create();
 				}
-                    alertDialog1.Show();
+                    uploadDialog.Show();
                 return;
             }
 
-			// The position is stored in a field because alertDialog2 is built once, and its
+			// The position is stored in a field because deleteDialog is built once, and its
 			// confirm handler reads this value when the tap happens.
 			removePosition = e.Position;
-			if (alertDialog2 == null) {
-                alertDialog2 = new AlertDialog.Builder(Activity)
+			if (deleteDialog == null) {
+                deleteDialog = new AlertDialog.Builder(Activity)
 								.SetTitle("提示").SetMessage("确认删除吗？")
 								.SetNegativeButton("确认",delegate{
 										adapter.DataSource.RemoveAt (removePosition);
@@ -193,7 +193,7 @@ namespace Canteen.Droid
 								.SetPositiveButton("取消", delegate {})
 								.Create();
 			}
-            alertDialog2.Show();
+            deleteDialog.Show();
         }
 
 		void OnDateSet (object sender, DatePickerDialog.DateSetEventArgs e)

@@ -39,9 +39,9 @@ namespace Canteen.Droid
 
         private string modeCode;
 
-        private AlertDialog alertDialog1;
+        private AlertDialog uploadDialog;
 
-        private AlertDialog alertDialog2;
+        private AlertDialog deleteDialog;
 
         private int deletePosition;
 
@@ -189,7 +189,7 @@ namespace Canteen.Droid
                                 // matters, not the time.
                                 if (txtDate.Text.Equals(fileInfo.CreationTime.ToString("yyyy-MM-dd")))
                                 {
-                                    NotifyDataSetChanged(this.outputUri);
+                                    AddImage(this.outputUri);
                                 }
                                 else
                                 {
@@ -211,7 +211,7 @@ namespace Canteen.Droid
 
                                 if (txtDate.Text.Equals(fileInfo.CreationTime.ToString("yyyy-MM-dd")))
                                 {
-                                    NotifyDataSetChanged(data.Data);
+                                    AddImage(data.Data);
                                 }
                                 else
                                 {
@@ -234,25 +234,25 @@ namespace Canteen.Droid
         {
             base.OnDestroy();
             
-            if (this.alertDialog1 != null)
+            if (this.uploadDialog != null)
             {
-                this.alertDialog1.Dismiss();
+                this.uploadDialog.Dismiss();
             }
 
-            if (this.alertDialog2 != null)
+            if (this.deleteDialog != null)
             {
-                this.alertDialog2.Dismiss();
+                this.deleteDialog.Dismiss();
             }
         }
 
-        private void NotifyDataSetChanged(Android.Net.Uri uri)
+        private void AddImage(Android.Net.Uri uri)
         {
             var path = uri.ToPath();
             // InSampleSize 4 decodes at a quarter of the width and height, a sixteenth of the
             // pixels, enough for a grid thumbnail.
-            var options2 = new BitmapFactory.Options { InSampleSize = 4 };
+            var options = new BitmapFactory.Options { InSampleSize = 4 };
 
-            this.adapter.DataSource.Insert(0, new UploadImageInfo() { Path = path, Bitmap = path.Rotate(options2) });
+            this.adapter.DataSource.Insert(0, new UploadImageInfo() { Path = path, Bitmap = path.Rotate(options) });
             this.adapter.NotifyDataSetChanged();
         }
 
@@ -336,11 +336,11 @@ namespace Canteen.Droid
             // be deleted.
             if (e.Position == this.adapter.Count - 1)
             {
-                if (this.alertDialog1 == null)
+                if (this.uploadDialog == null)
                 {
                     Setting.CreateImageFolder();
 
-                    this.alertDialog1 = new Android.App.AlertDialog.Builder(this)
+                    this.uploadDialog = new Android.App.AlertDialog.Builder(this)
                     .SetTitle("上传图片")
                     .SetMessage("请选择上传方式")
                     .SetNegativeButton(
@@ -360,21 +360,21 @@ namespace Canteen.Droid
                         "相册",
                         new EventHandler<DialogClickEventArgs>(delegate
                         {
-                            Intent getImageByalbum = new Intent();
-                            getImageByalbum.SetType("image/*");
-                            getImageByalbum.SetAction(Intent.ActionGetContent);
-                            StartActivityForResult(getImageByalbum, 4);
+                            Intent albumIntent = new Intent();
+                            albumIntent.SetType("image/*");
+                            albumIntent.SetAction(Intent.ActionGetContent);
+                            StartActivityForResult(albumIntent, 4);
                         }))
                     .Create();
                 }
 
-                this.alertDialog1.Show();
+                this.uploadDialog.Show();
             }
             else
             {
-                if (this.alertDialog2 == null)
+                if (this.deleteDialog == null)
                 {
-                    this.alertDialog2 = new Android.App.AlertDialog.Builder(this)
+                    this.deleteDialog = new Android.App.AlertDialog.Builder(this)
                     .SetTitle("提示")
                     .SetMessage("确认删除吗？")
                     .SetNegativeButton(
@@ -393,7 +393,7 @@ namespace Canteen.Droid
                 // Set before Show so the shared confirm handler removes the item that was tapped
                 // this time.
                 this.deletePosition = e.Position;
-                this.alertDialog2.Show();
+                this.deleteDialog.Show();
             }
         }
 

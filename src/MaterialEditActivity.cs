@@ -92,8 +92,8 @@ namespace Canteen.Droid
             }
 
             //保存
-            var btnRefresh = FindViewById(Resource.Id.btn_save);
-            btnRefresh.Click += SaveClick;
+            var btnSave = FindViewById(Resource.Id.btn_save);
+            btnSave.Click += SaveClick;
             //返回
             var btnLeft = FindViewById(Resource.Id.btn_left);
             btnLeft.Click += OnLeft;

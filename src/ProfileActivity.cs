@@ -139,19 +139,19 @@ namespace Canteen.Droid
                         this.ClearCache();
                         this.uri = null;
                         this.outputUri2 = this.GetOutputUri();
-                        Intent cameraIntent = new Intent("com.android.camera.action.CROP");
+                        Intent cropIntent = new Intent("com.android.camera.action.CROP");
                         // The camera returns no Uri when it wrote to ExtraOutput, so in that case
                         // the capture file outputUri1 is cropped.
-                        cameraIntent.SetDataAndType(data?.Data ?? outputUri1, "image/*");
-                        cameraIntent.PutExtra("crop", "true");
-                        cameraIntent.PutExtra("aspectX", 1);
-                        cameraIntent.PutExtra("aspectY", 1);
+                        cropIntent.SetDataAndType(data?.Data ?? outputUri1, "image/*");
+                        cropIntent.PutExtra("crop", "true");
+                        cropIntent.PutExtra("aspectX", 1);
+                        cropIntent.PutExtra("aspectY", 1);
                         // A square 1:1 crop scaled to 200 x 200 pixels.
-                        cameraIntent.PutExtra("outputX", 200);
-                        cameraIntent.PutExtra("outputY", 200);
-                        cameraIntent.PutExtra("scale", true);
-                        cameraIntent.PutExtra(MediaStore.ExtraOutput, outputUri2);
-					    this.StartActivityForResult(cameraIntent, 3);
+                        cropIntent.PutExtra("outputX", 200);
+                        cropIntent.PutExtra("outputY", 200);
+                        cropIntent.PutExtra("scale", true);
+                        cropIntent.PutExtra(MediaStore.ExtraOutput, outputUri2);
+					    this.StartActivityForResult(cropIntent, 3);
                         break;
                     case 3:                        
                         this.txtAvatar.SetImageURI(this.uri = this.outputUri2);
@@ -204,13 +204,13 @@ namespace Canteen.Droid
 					if (this.outputUri1 == null) {
                         this.outputUri1 = GetOutputUri();
 					}
-                    Intent albumIntent = new Intent ("android.media.action.IMAGE_CAPTURE");
-					albumIntent.PutExtra (MediaStore.ExtraOutput, this.outputUri1);
-					StartActivityForResult (albumIntent, 1);
+                    Intent cameraIntent = new Intent ("android.media.action.IMAGE_CAPTURE");
+					cameraIntent.PutExtra (MediaStore.ExtraOutput, this.outputUri1);
+					StartActivityForResult (cameraIntent, 1);
 				}).SetPositiveButton ("相册", delegate {
-                    Intent cameraIntent = new Intent ("android.intent.action.GET_CONTENT");
-					cameraIntent.SetType ("image/*");
-                    StartActivityForResult (cameraIntent, 2);
+                    Intent albumIntent = new Intent ("android.intent.action.GET_CONTENT");
+					albumIntent.SetType ("image/*");
+                    StartActivityForResult (albumIntent, 2);
                 }).Create ();
 			} 
 			alertDialog.Show ();
