@@ -258,11 +258,11 @@ namespace Canteen.Droid
                 while (faces.HasMoreElements)
                 {
                     Java.Net.NetworkInterface face = (Java.Net.NetworkInterface)faces.NextElement();
-                    Java.Util.IEnumeration aa = face.InetAddresses;
+                    Java.Util.IEnumeration addresses = face.InetAddresses;
 
-                    while (aa.HasMoreElements)
+                    while (addresses.HasMoreElements)
                     {
-                        Java.Net.InetAddress addr = (Java.Net.InetAddress)aa.NextElement();
+                        Java.Net.InetAddress addr = (Java.Net.InetAddress)addresses.NextElement();
 
                         if (!addr.IsLoopbackAddress)
                         {

@@ -399,8 +399,7 @@ namespace Canteen.Droid
                             }
                             else
                             {
-                                Toast toast2 = Toast.MakeText(container, "照片拍摄日期必须与供餐日期一致", ToastLength.Long);
-                                toast2.Show();
+                                Toast.MakeText(container, "照片拍摄日期必须与供餐日期一致", ToastLength.Long).Show();
                             }
                             break;
                         case 3:
@@ -415,8 +414,7 @@ namespace Canteen.Droid
                             }
                             else
                             {
-                                Toast toast2 = Toast.MakeText(container, "照片拍摄日期必须与供餐日期一致", ToastLength.Long);
-                                toast2.Show();
+                                Toast.MakeText(container, "照片拍摄日期必须与供餐日期一致", ToastLength.Long).Show();
                             }
                             break;
                     }

@@ -252,8 +252,7 @@ namespace Canteen.Droid
                             }
                             else
                             {
-                                var toast = global::Android.Widget.Toast.MakeText(container, "照片拍摄日期必须与供餐日期一致", global::Android.Widget.ToastLength.Long);
-                                toast.Show();
+                                global::Android.Widget.Toast.MakeText(container, "照片拍摄日期必须与供餐日期一致", global::Android.Widget.ToastLength.Long).Show();
                             }
 
                             break;

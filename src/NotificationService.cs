@@ -97,10 +97,10 @@ namespace Canteen.Droid
 		}
 
 		////////////////////////////////////////////////////////////////////////////////////////////////
-		private void Notify(MessageInfo obj)
+		private void Notify(MessageInfo message)
 		{
 			// Uses the older Notification API with SetLatestEventInfo.
-			Notification notify = new Notification(Resource.Drawable.Icon, obj.MessageTitle, System.Environment.TickCount);
+			Notification notify = new Notification(Resource.Drawable.Icon, message.MessageTitle, System.Environment.TickCount);
 			notify.Flags = NotificationFlags.AutoCancel;
 			notify.When = Java.Lang.JavaSystem.CurrentTimeMillis();
 
@@ -110,13 +110,13 @@ namespace Canteen.Droid
 			PendingIntent pending = PendingIntent.GetActivity(this, 0, intent, 0);
 
 			// Null title or brief are shown as empty text.
-			notify.SetLatestEventInfo(this, obj.MessageTitle ?? "", obj.MessageBrief ?? "", pending);
+			notify.SetLatestEventInfo(this, message.MessageTitle ?? "", message.MessageBrief ?? "", pending);
 
 			// Vibration pattern: wait 100, vibrate 100, wait 100, vibrate 1000 ms; -1 means no
 			// repeat.
 			vibrator.Vibrate(new long[] { 100, 100, 100, 1000 }, -1);
 			// One notification per message id, so a second message does not replace the first.
-			nm.Notify(obj.MessageId + ID, notify);
+			nm.Notify(message.MessageId + ID, notify);
 		}
 
 		////////////////////////////////////////////////////////////////////////////////////////////////

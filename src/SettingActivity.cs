@@ -98,7 +98,7 @@ namespace Canteen.Droid {
                         new AlertDialog.Builder(this)
                             .SetTitle("软件更新")
                             .SetMessage(msg.ToString())
-                            .SetPositiveButton("更新", (param0, param1) => {
+                            .SetPositiveButton("更新", (dialog, args) => {
                                 // The download link from the server is checked before the browser
                                 // is given it.
                                 if (!System.Uri.IsWellFormedUriString(version.Url, UriKind.Absolute)) {
@@ -109,7 +109,7 @@ namespace Canteen.Droid {
                                 var intent = new Intent(Intent.ActionView, uri);
                                 StartActivity(intent);
                             })
-                            .SetNegativeButton("暂不", (param0, param1) => { })
+                            .SetNegativeButton("暂不", (dialog, args) => { })
                             .Create().Show();
 
                     } else {
