@@ -198,7 +198,7 @@ namespace Canteen.Droid {
             List<ClaimInfo> data = new List<ClaimInfo>();
             if (e != null) {
                 ShowToast(e.Message);
-            } else if (response.Result.ResultNum != 1) {
+            } else if (response.Result.ResultNum != (int)EnumResult.Success) {
                 ShowToast(response.Result.ResultDesc);
             } else {
                 if (response.Data != null) {

@@ -145,7 +145,7 @@ namespace Canteen.Droid
 				ShowToast(e.Message);
 				return;
 			}
-			if (response.Result.ResultNum != 1)
+			if (response.Result.ResultNum != (int)EnumResult.Success)
 			{
 				model.Removed = false;
 				ShowToast(response.Result.ResultDesc);
@@ -279,7 +279,7 @@ namespace Canteen.Droid
 				ShowToast(e.Message);
 				return;
 			}
-			if (response.Result.ResultNum != 1)
+			if (response.Result.ResultNum != (int)EnumResult.Success)
 			{
 				if (request.PageNum > 1) request.PageNum--;
 				ShowToast(response.Result.ResultDesc);

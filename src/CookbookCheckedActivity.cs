@@ -138,7 +138,7 @@ namespace Canteen.Droid
                 return;
             }
 
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 if (request.PageNum > 1) request.PageNum--;
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);

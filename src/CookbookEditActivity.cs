@@ -407,7 +407,7 @@ namespace Canteen.Droid
                 return;
             }
 
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
                 return;
@@ -428,7 +428,7 @@ namespace Canteen.Droid
                 return;
             }
 
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
                 return;

@@ -109,7 +109,7 @@ namespace Canteen.Droid
 				return;
 			}
 
-			if (response.Result.ResultNum != 1) {
+			if (response.Result.ResultNum != (int)EnumResult.Success) {
 				model.Removed = false;
 				ShowToast (response.Result.ResultDesc);
 				return;
@@ -206,7 +206,7 @@ namespace Canteen.Droid
 				return;
 			}
 
-			if (response.Result.ResultNum != 1) {
+			if (response.Result.ResultNum != (int)EnumResult.Success) {
 				if (request.PageNum > 1) request.PageNum--;
 				ShowToast (response.Result.ResultDesc);
 				return;

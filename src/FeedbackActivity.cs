@@ -78,7 +78,7 @@ namespace Canteen.Droid
             }
             // Any ResultNum other than 1 is a server-side failure; its description is shown and
             // the form stays open for retrying.
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 ShowToast(response.Result.ResultDesc);
                 return;

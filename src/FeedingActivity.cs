@@ -205,7 +205,7 @@ namespace Canteen.Droid
                 this.ShowToast(e.Message);
                 return;
             }
-            else if (response.Result.ResultNum != 1)
+            else if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 model.Removed = false;
                 this.ShowToast(response.Result.ResultDesc);
@@ -260,7 +260,7 @@ namespace Canteen.Droid
                 this.ShowToast(e.Message);
                 return;
             }
-            else if (response.Result.ResultNum != 1)
+            else if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 if (request.PageNum > 1) request.PageNum--;
                 this.ShowToast(response.Result.ResultDesc);

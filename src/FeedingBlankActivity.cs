@@ -203,7 +203,7 @@ namespace Canteen.Droid
                 this.ShowToast(e.Message);
                 return;
             }
-            else if (response.Result.ResultNum != 1)
+            else if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 this.ShowToast(response.Result.ResultDesc);
                 return;
@@ -226,7 +226,7 @@ namespace Canteen.Droid
                 this.ShowToast(e.Message);
                 return;
             }
-            else if (response.Result.ResultNum != 1)
+            else if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 this.ShowToast(response.Result.ResultDesc);
                 return;

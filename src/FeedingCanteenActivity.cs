@@ -67,7 +67,7 @@ namespace Canteen.Droid
             {
                 ShowToast(e.Message, ToastLength.Short); return;
             }
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 ShowToast(response.Result.ResultDesc, ToastLength.Short); return;
             }
@@ -203,7 +203,7 @@ namespace Canteen.Droid
             }
             else
             {
-                if (response.Result.ResultNum != 1)
+                if (response.Result.ResultNum != (int)EnumResult.Success)
                 {
                     ShowToast(response.Result.ResultDesc, ToastLength.Short); return;
                 }
@@ -232,7 +232,7 @@ namespace Canteen.Droid
             }
             else
             {
-                if (response.Result.ResultNum != 1)
+                if (response.Result.ResultNum != (int)EnumResult.Success)
                 {
                     ShowToast(response.Result.ResultDesc, ToastLength.Short); return;
                 }

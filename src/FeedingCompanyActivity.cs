@@ -422,7 +422,7 @@ namespace Canteen.Droid
             }
 
             // ResultNum 1 means success. Any other value shows the server's description.
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
 
@@ -707,7 +707,7 @@ namespace Canteen.Droid
                                             .Create();
                 alertConfirm.Show();
             }
-            else if (response.Result.ResultNum != 1)
+            else if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
 
@@ -750,7 +750,7 @@ namespace Canteen.Droid
                                             .Create();
                 alertConfirm.Show();
             }
-            else if (response.Result.ResultNum != 1)
+            else if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
 

@@ -47,7 +47,7 @@ namespace Canteen.Droid {
                 ShowToast(e.Message);
                 return null;
             }
-            if (result.ResultNum != 1) {
+            if (result.ResultNum != (int)EnumResult.Success) {
                 ShowToast(result.ResultDesc);
                 return null;
             }

@@ -231,7 +231,7 @@ namespace Canteen.Droid
             }
             else
             {
-                if (response.Result.ResultNum != 1)
+                if (response.Result.ResultNum != (int)EnumResult.Success)
                 {
                     if (request.PageNum > 1) request.PageNum--;
                     ShowToast(response.Result.ResultDesc);
@@ -312,7 +312,7 @@ namespace Canteen.Droid
             }
             else
             {
-                if (response.Result.ResultNum != 1)
+                if (response.Result.ResultNum != (int)EnumResult.Success)
                 {
                     model.Removed = false;
                     ShowToast(response.Result.ResultDesc);

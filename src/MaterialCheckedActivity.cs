@@ -125,7 +125,7 @@ namespace Canteen.Droid
             }
             else
             {
-                if (response.Result.ResultNum != 1)
+                if (response.Result.ResultNum != (int)EnumResult.Success)
                 {
                     if (request.PageNum > 1) request.PageNum--;
                     ShowToast(response.Result.ResultDesc);

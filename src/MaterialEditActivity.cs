@@ -262,7 +262,7 @@ namespace Canteen.Droid
             }
             // Only ResultNum 1 counts as success; any other value shows the server's description
             // and keeps the screen open.
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 ShowToast(response.Result.ResultDesc);
                 return;
@@ -284,7 +284,7 @@ namespace Canteen.Droid
                 ShowToast(e.Message);
                 return;
             }
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 ShowToast(response.Result.ResultDesc);
                 return;

@@ -184,7 +184,7 @@ namespace Canteen.Droid
             }
             // A ResultNum of 1 is the only value treated as success; any other value shows
             // ResultDesc.
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 if (request.PageNum > 1) request.PageNum--;
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);
@@ -259,7 +259,7 @@ namespace Canteen.Droid
                 ShowToast(e.Message, ToastLength.Short);
                 return;
             }
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 removeModel.Removed = false;
                 ShowToast(response.Result.ResultDesc, ToastLength.Short);

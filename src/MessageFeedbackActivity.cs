@@ -185,13 +185,13 @@ namespace Canteen.Droid {
             if (e != null) {
                 if (req1.PageNum > 1) req1.PageNum--;
                 ShowToast(e.Message);
-            } else if (response.Result.ResultNum != 1) {
+            } else if (response.Result.ResultNum != (int)EnumResult.Success) {
                 if (req1.PageNum > 1) req1.PageNum--;
                 ShowToast(response.Result.ResultDesc);
             } else {
                 switch (response.Result.ResultNum) {
 
-                    case 1:
+                    case (int)EnumResult.Success:
                         if (response.Data != null && response.Data.Count > 0) {
                             if (adapter1 == null) {
                                 // The first non-empty page becomes the adapter's list itself.
@@ -248,13 +248,13 @@ namespace Canteen.Droid {
             if (e != null) {
                 if (req2.PageNum > 1) req2.PageNum--;
                 ShowToast(e.Message);
-            } else if (response.Result.ResultNum != 1) {
+            } else if (response.Result.ResultNum != (int)EnumResult.Success) {
                 if (req2.PageNum > 1) req2.PageNum--;
                 ShowToast(response.Result.ResultDesc);
             } else {
                 switch (response.Result.ResultNum) {
 
-                    case 1:
+                    case (int)EnumResult.Success:
                         if (response.Data != null && response.Data.Count > 0) {
                             if (adapter2 == null) {
                                 listview2.Adapter = adapter2 = new Adapter2 { Context = this, DataSource = response.Data };

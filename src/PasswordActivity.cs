@@ -83,7 +83,7 @@ namespace Canteen.Droid
             }
             // response is dereferenced only when e is null, so the service must supply a response
             // whenever it reports no error.
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 this.ShowToast (response.Result.ResultDesc);
                 return;

@@ -280,7 +280,7 @@ namespace Canteen.Droid
                 this.ShowToast (e.Message);
                 return;
             }
-            if (response.Result.ResultNum != 1)
+            if (response.Result.ResultNum != (int)EnumResult.Success)
             {
                 this.ShowToast (response.Result.ResultDesc);
                 return;

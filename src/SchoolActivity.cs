@@ -233,7 +233,7 @@ namespace Canteen.Droid
 				return;
 			}
 			// Only ResultNum 1 counts as success. Any other value shows the server's ResultDesc.
-			if(response.Result.ResultNum != 1)
+			if(response.Result.ResultNum != (int)EnumResult.Success)
 			{
 				ShowToast(response.Result.ResultDesc);
 				return;
