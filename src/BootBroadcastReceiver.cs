@@ -10,12 +10,12 @@ namespace Canteen.Droid {
     /// Starts NotificationService when the device has finished booting.
     /// </summary>
     [BroadcastReceiver]
-    [IntentFilter(new[] { "android.intent.action.BOOT_COMPLETED" })]
+    [IntentFilter(new[] { Intent.ActionBootCompleted })]
     public class BootBroadcastReceiver : BroadcastReceiver {
         public override void OnReceive(Context context, Intent intent) {
             // Other broadcasts delivered to this receiver are ignored.
-            if (intent.Action == "android.intent.action.BOOT_COMPLETED") {
-                Intent service = new Intent("android.intent.action.RUN");
+            if (intent.Action == Intent.ActionBootCompleted) {
+                Intent service = new Intent(Intent.ActionRun);
                 service.SetClass(context, typeof(NotificationService));
                 context.StartService(service);
             }

@@ -253,7 +253,7 @@ namespace Canteen.Droid
                            outputUri = Android.Net.Uri.FromFile(new Java.IO.File(Setting.GetImageFolder(), string.Format("MyPhoto_{0}.jpg", System.Guid.NewGuid())));
                        }
 
-                       var intent = new Intent("android.media.action.IMAGE_CAPTURE");
+                       var intent = new Intent(MediaStore.ActionImageCapture);
                        intent.PutExtra(MediaStore.ExtraOutput, outputUri);
                        StartActivityForResult(intent, 1);
                    })
@@ -261,7 +261,7 @@ namespace Canteen.Droid
                    {
                        var intent = new Intent();
                        intent.SetType("image/*");
-                       intent.SetAction("android.intent.action.GET_CONTENT");
+                       intent.SetAction(Intent.ActionGetContent);
                        StartActivityForResult(intent, 2);
 
                    })

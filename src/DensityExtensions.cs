@@ -24,7 +24,7 @@ namespace Canteen.Droid {
         /// (int)(15 + 0.5) = 15.
         /// </summary>
         public static int ToPixels(this Context ctx, int dp) {
-            var windowManager = ctx.GetSystemService("window").JavaCast<IWindowManager>();
+            var windowManager = ctx.GetSystemService(Context.WindowService).JavaCast<IWindowManager>();
             // The shared static DisplayMetrics is refilled on every call, so this is not meant for
             // concurrent use.
             windowManager.DefaultDisplay.GetMetrics(displayMetrics);

@@ -158,8 +158,8 @@ namespace Canteen.Droid
                                                                                             string.Format("MyPhoto_{0}.jpg", Guid.NewGuid())));
                                                      }
 
-                                                     var intent = new Intent("android.media.action.IMAGE_CAPTURE");
-                                                     intent.PutExtra("output", outputUri);
+                                                     var intent = new Intent(global::Android.Provider.MediaStore.ActionImageCapture);
+                                                     intent.PutExtra(global::Android.Provider.MediaStore.ExtraOutput, outputUri);
                                                      Context.StartActivityForResult(intent, 2);
                                                  })
                                                  .SetPositiveButton("相册", delegate

@@ -352,8 +352,8 @@ namespace Canteen.Droid
                             this.outputUri = Android.Net.Uri.FromFile(
                                 new Java.IO.File(Setting.GetImageFolder(), string.Format("MyPhoto_{0}.jpg", Guid.NewGuid())));
 
-                            var intent = new Intent("android.media.action.IMAGE_CAPTURE");
-                            intent.PutExtra("output", this.outputUri);
+                            var intent = new Intent(Android.Provider.MediaStore.ActionImageCapture);
+                            intent.PutExtra(Android.Provider.MediaStore.ExtraOutput, this.outputUri);
                             StartActivityForResult(intent, 3);
                         }))
                     .SetPositiveButton(

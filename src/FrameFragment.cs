@@ -89,15 +89,14 @@ namespace Canteen.Droid
         protected void SetContent(int layoutResID)
         {
             Frame.RemoveAllViews();
-            // Replaces any earlier content and fills the frame; -1 is MATCH_PARENT for both width
-            // and height.
-            Frame.AddView(this.Activity.LayoutInflater.Inflate(layoutResID, null, false), new FrameLayout.LayoutParams(-1, -1));
+            // Replaces any earlier content and fills the frame.
+            Frame.AddView(this.Activity.LayoutInflater.Inflate(layoutResID, null, false), new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
 
         protected void SetContent(View view)
         {
             Frame.RemoveAllViews();
-            Frame.AddView(view, new FrameLayout.LayoutParams(-1, -1));
+            Frame.AddView(view, new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
 
         public View FindViewById(int id)

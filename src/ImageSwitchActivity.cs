@@ -54,7 +54,7 @@ namespace Canteen.Droid
 					this.tips[i].SetBackgroundResource(Resource.Drawable.page_indicator);
 				}
 
-				var layoutParams = new LinearLayout.LayoutParams(new ViewGroup.LayoutParams(-2, -2));
+				var layoutParams = new LinearLayout.LayoutParams(new ViewGroup.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent));
 
 				layoutParams.LeftMargin = 5;
 				layoutParams.RightMargin = 5;

@@ -390,7 +390,7 @@ namespace Canteen.Droid
                         }
                         // Camera is request code 1 and gallery is 2; both take the same path in
                         // OnActivityResult.
-                        Intent intent = new Intent("android.media.action.IMAGE_CAPTURE");
+                        Intent intent = new Intent(MediaStore.ActionImageCapture);
                         intent.PutExtra(MediaStore.ExtraOutput, outputUri);
                         StartActivityForResult(intent, 1);
                     })

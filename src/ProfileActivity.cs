@@ -204,11 +204,11 @@ namespace Canteen.Droid
 					if (this.outputUri1 == null) {
                         this.outputUri1 = GetOutputUri();
 					}
-                    Intent cameraIntent = new Intent ("android.media.action.IMAGE_CAPTURE");
+                    Intent cameraIntent = new Intent (MediaStore.ActionImageCapture);
 					cameraIntent.PutExtra (MediaStore.ExtraOutput, this.outputUri1);
 					StartActivityForResult (cameraIntent, 1);
 				}).SetPositiveButton ("相册", delegate {
-                    Intent albumIntent = new Intent ("android.intent.action.GET_CONTENT");
+                    Intent albumIntent = new Intent (Intent.ActionGetContent);
 					albumIntent.SetType ("image/*");
                     StartActivityForResult (albumIntent, 2);
                 }).Create ();

@@ -10,7 +10,8 @@ namespace Android.Content
     public class Intent : Java.Lang.Object
     {
         public const string ActionView = "android.intent.action.VIEW", ActionCall = "android.intent.action.CALL",
-            ActionGetContent = "android.intent.action.GET_CONTENT";
+            ActionGetContent = "android.intent.action.GET_CONTENT", ActionBootCompleted = "android.intent.action.BOOT_COMPLETED",
+            ActionRun = "android.intent.action.RUN";
 
         public Intent() { }
         public Intent(string action) { Action = action; }

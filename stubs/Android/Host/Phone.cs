@@ -130,7 +130,7 @@ namespace Host
             return null;
         });
 
-        public string BroadcastBoot() => Act(() => { Device.Broadcast("android.intent.action.BOOT_COMPLETED"); return null; });
+        public string BroadcastBoot() => Act(() => { Device.Broadcast(Intent.ActionBootCompleted); return null; });
 
         /// <summary>Lets phone time pass, running the delayed work that falls due.</summary>
         public string Wait(double seconds) => MainThread.Advance((long)(seconds * 1000), TimeoutMillis) ? null : Busy;

@@ -58,7 +58,7 @@ namespace Android.Views
 
         public class LayoutParams : Java.Lang.Object
         {
-            public const int MatchParent = -1;
+            public const int MatchParent = -1, WrapContent = -2;
             public LayoutParams(int width, int height) { Width = width; Height = height; }
             public LayoutParams(LayoutParams source) : this(source.Width, source.Height) { }
             public int Width { get; set; }
