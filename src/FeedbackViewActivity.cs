@@ -7,8 +7,8 @@ using Newtonsoft.Json;
 namespace Canteen.Droid
 {
     /// <summary>
-    /// Read-only view of one feedback item and its reply. It needs a JSON "Model" extra; model is
-    /// null without it and the bindings below throw.
+    /// Read-only view of one feedback item and its reply. It needs a JSON "Model" extra;
+    /// without it the deserializing throws.
     /// </summary>
     [Activity]
     public class FeedbackViewActivity : FrameActivity

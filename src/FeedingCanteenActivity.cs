@@ -261,7 +261,7 @@ namespace Canteen.Droid
         }
 
         /// <summary>
-        /// One dish row: portion count, ingredient rows, and a dish photo. Its own result codes are
+        /// One dish row: portion count, ingredient rows, and a dish photo. Its own request codes are
         /// 2 (camera) and 3 (gallery); codes 4 and 5 pass through it to the ingredient row that
         /// started them.
         /// </summary>

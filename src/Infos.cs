@@ -418,7 +418,7 @@ namespace Canteen.Droid
         public class Request : RequestModel
         {
             /// <summary>
-            /// Uses the string form of a MaterialId; MaterialFragment always sends exactly one id.
+            /// Uses the string form of a MaterialId; each caller sends exactly one id.
             /// </summary>
             public string MaterialIdGroup { get; set; }
         }
@@ -448,7 +448,7 @@ namespace Canteen.Droid
             public string FoodMethodCode { get; set; }
             public string FoodTypeCode { get; set; }
             /// <summary>
-            /// PageNum counts from 1 in the material paging.
+            /// PageNum counts from 1 in the claim paging.
             /// </summary>
             public int PageSize { get; set; }
             public int PageNum { get; set; }

@@ -23,16 +23,16 @@ namespace Canteen.Droid
     {
         #region Fields
 
-        /// <summary>
-        /// Reused by search and paging, so keyword and page number carry across calls until changed
-        /// here.
-        /// </summary>
         private EditText txtKeyword;
         private AlertDialog alert;
         private View searchBar;
         private SwipeRefreshLayout refresher;
         private MyListView listview;
         private MyAdapter adapter;
+        /// <summary>
+        /// Reused by search and paging, so keyword and page number carry across calls until changed
+        /// here.
+        /// </summary>
         private GetMaterialInfo.Request request;
 
         #endregion

@@ -223,8 +223,8 @@ namespace Canteen.Droid
         }
 
         /// <summary>
-        /// Positions come in descending order, so a removal by index would not shift the positions
-        /// still to be handled.
+        /// Each dismissed row is marked and its delete sent; RemoveCompleted takes the row off the
+        /// list once the server answers.
         /// </summary>
         private void Dismissed(object sender, FortySevenDeg.SwipeListView.SwipeListViewDismissedEventArgs e)
         {

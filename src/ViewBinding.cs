@@ -57,8 +57,8 @@ namespace Canteen.Droid
             // With no model given, T must have a public parameterless constructor; the model is
             // created before OnBinding runs so subclasses can use it.
             Model = System.Activator.CreateInstance<T>();
-            // OnBinding runs inside the base constructor, before any subclass constructor body or
-            // field initializer.
+            // OnBinding runs inside the base constructor: after the subclass's field initializers,
+            // before its constructor body.
             OnBinding();
         }
 
