@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Canteen.Tests
 {
-    // Jobs 2, 4, 5 and 6: login refusals and the unfinished profile; profile, password and school screens.
+    // Login refusals and the unfinished profile; profile, password and school screens.
     public class AccountTests : PhoneTest
     {
         string Toast(string error)

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Canteen.Tests
 {
-    // Jobs 13 (cookbook) and 14 (materials): lists, add/edit screens, deletes by swipe and long press.
+    // Cookbook and materials: lists, add/edit screens, deletes by swipe and long press.
     public class CatalogTests : PhoneTest
     {
         string Toast(string error, string text)

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Canteen.Tests
 {
-    // Jobs 7 to 12: reporting a meal (home tab and report screens), no-meal reports, the reports list, calendar, statistics.
+    // Reporting a meal (home tab and report screens), no-meal reports, the reports list, calendar, statistics.
     public class FeedingTests : PhoneTest
     {
         static readonly DateTime Today = DateTime.Today;

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Canteen.Tests
 {
-    // Job 22: the input checks and measure helpers the screens rely on.
+    // The input checks and measure helpers the screens rely on.
     public class HelperTests
     {
         [Fact]
@@ -37,7 +37,7 @@ namespace Canteen.Tests
         }
     }
 
-    // Job 22: ToPixels scales dp by the density of a booted phone's display (3 here), rounding.
+    // ToPixels scales dp by the density of a booted phone's display (3 here), rounding.
     public class DensityTests : PhoneTest
     {
         [Fact]

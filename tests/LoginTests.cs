@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Canteen.Tests
 {
-    // Jobs 1 and 2: the start registers the terminal and opens the login screen; logging in.
+    // The start registers the terminal and opens the login screen; logging in.
     public class LoginTests : PhoneTest
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Canteen.Tests
 {
-    // Jobs 15 (messages and feedback), 16 (knowledge library) and 18 (message notifications).
+    // Messages and feedback, the knowledge library and message notifications.
     public class MessageTests : PhoneTest
     {
         [Fact]

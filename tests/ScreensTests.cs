@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Canteen.Tests
 {
-    // Jobs 3, 17, 19, 20 and 21: main tabs and home tiles, settings, pickers, image viewer, purchase screen.
+    // Main tabs and home tiles, settings, pickers, image viewer, purchase screen.
     public class ScreensTests : PhoneTest
     {
         string Start(string activity, params (string, object)[] extras)
