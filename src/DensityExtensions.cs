@@ -55,7 +55,7 @@ namespace Canteen.Droid {
         /// last ':' and looks that id up in external MediaStore images.
         /// </summary>
         public static string ToPath(this Android.Net.Uri uri) {
-            string filePath = string.Empty;
+            string imageId = string.Empty;
             using (ICursor c = Android.App.Application.Context.ContentResolver.Query(uri, null, null, null, null)) {
                 if (c == null) {
                     // When the resolver returns no cursor the Uri's own path is used as is.
@@ -64,14 +64,14 @@ namespace Canteen.Droid {
 
                 c.MoveToFirst();
                 string document_id = c.GetString(0);
-                filePath = document_id.Substring(document_id.LastIndexOf(":") + 1);
+                imageId = document_id.Substring(document_id.LastIndexOf(":") + 1);
             }
 
             string selection = "_id =? ";
 
             string path = string.Empty;
             // Returns an empty string when the MediaStore query yields no cursor or no row.
-            using (ICursor cursor = Android.App.Application.Context.ContentResolver.Query(Android.Provider.MediaStore.Images.Media.ExternalContentUri, null, selection, new string[] { filePath }, null)) {
+            using (ICursor cursor = Android.App.Application.Context.ContentResolver.Query(Android.Provider.MediaStore.Images.Media.ExternalContentUri, null, selection, new string[] { imageId }, null)) {
                 if (cursor != null) {
                     int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Images.Media.InterfaceConsts.Data);
                     if (cursor.MoveToFirst()) {

@@ -413,16 +413,16 @@ namespace Canteen.Droid
         /// </summary>
         private string UriToPath(Android.Net.Uri uri)
         {
-            string path = string.Empty;
+            string imageId = string.Empty;
             using (ICursor cursor = this.ContentResolver.Query(uri, null, null, null, null))
             {
                 cursor.MoveToFirst();
                 string document_id = cursor.GetString(0);
-                path = document_id.Substring(document_id.LastIndexOf(":") + 1);
+                imageId = document_id.Substring(document_id.LastIndexOf(":") + 1);
             }
 
             string where = " _id =? ";
-            string[] selectionArgs = { path };
+            string[] selectionArgs = { imageId };
             string[] projection = { MediaStore.Images.Media.InterfaceConsts.Data };
 
             string picPath = string.Empty;
